@@ -1,0 +1,1372 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Net.Sockets;
+
+namespace WindowsApplication3
+{
+    public partial class USBdemo : Form
+    {
+        /// <summary>
+        /// Loads a settings text read from the device into the form, one "KEY=value" line at a
+        /// time. A null input changes nothing. Keys that match no case, and values that fail their
+        /// checks, are skipped and leave the form's current value in place.
+        /// </summary>
+        private void Set_data(string input_string)
+        {
+            if (input_string != null)
+            {
+                // The AF list is cleared first so that only the frequencies named in this text end
+                // up checked.
+                ClearAF_Click(null, null);
+                // Reset so that a text with no valid REV line leaves the firmware revision empty.
+                firmware_REV = "";
+                string list, get;
+                int pos;
+                string input;
+                StringReader settings_file = new StringReader(input_string);
+
+                // Peek returns -1 once the reader is exhausted, which ends the loop.
+                for (; (settings_file.Peek() > 0); input_string = input_string.Substring(input.Length, input_string.Length - input.Length))
+                {
+                    input = settings_file.ReadLine();
+                    // An '=' only counts as the key separator when at least two characters come
+                    // before it. Otherwise pos is 0, list is empty, no case matches, and the line
+                    // is ignored.
+                    if (input.IndexOf('=') > 1) { pos = input.IndexOf('=') + 1; }
+                    else { pos = 0; }
+                    // The key keeps its trailing '=', so the case labels must include it, as in
+                    // "PI=".
+                    list = input.Substring(0, pos);
+                    get = input.Substring(pos, input.Length - pos);
+
+                    // The bar advances one step per line read and stops at its Maximum.
+                    if (toolStripProgressBar1.Value < toolStripProgressBar1.Maximum) toolStripProgressBar1.Value += 1;
+                    switch (list)
+                    {
+                        case "PI=":
+                            {
+                                if (get.Length <= PI.MaxLength)
+                                {
+                                    PI.Text = get;
+                                    // Called by hand because setting Text from code raises no key
+                                    // event, and that handler must see the new value.
+                                    PI_KeyUp(null, null);
+                                }
+                                break;
+                            }
+                        case "PS=":
+                            {
+                                if (get.Length <= PS.MaxLength) PS.Text = get;
+                                break;
+                            }
+                        case "HEADER=":
+                            {
+                                if (get == "1")
+                                {
+                                    headeryesToolStripMenuItem.Checked = true;
+                                    headernoToolStripMenuItem.Checked = false;
+                                }
+                                else if (get == "0")
+                                {
+                                    headeryesToolStripMenuItem.Checked = false;
+                                    headernoToolStripMenuItem.Checked = true;
+                                }
+                                break;
+                            }
+                        case "TP=":
+                            {
+                                if (get == "1") TP.Checked = true;
+                                else if (get == "0") TP.Checked = false;
+                                break;
+                            }
+                        case "DI=":
+                            {
+                                if (get == "1")
+                                {
+                                    StereoToolStripMenuItem.Checked = true;
+                                    // Mono is always the opposite of Stereo.
+                                    MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
+
+                                }
+                                else if (get == "0")
+                                {
+                                    StereoToolStripMenuItem.Checked = false;
+                                    MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
+                                }
+                                break;
+                            }
+                        // The numbered AF keys are treated alike. Each one only checks its
+                        // frequency in the list, so their order does not matter.
+                        case "AF1=":
+                        case "AF2=":
+                        case "AF3=":
+                        case "AF4=":
+                        case "AF5=":
+                        case "AF6=":
+                        case "AF7=":
+                        case "AF8=":
+                        case "AF9=":
+                        case "AF10=":
+                        case "AF11=":
+                        case "AF12=":
+                        case "AF13=":
+                        case "AF14=":
+                        case "AF15=":
+                        case "AF16=":
+                        case "AF17=":
+                        case "AF18=":
+                        case "AF19=":
+                        case "AF20=":
+                        case "AF21=":
+                        case "AF22=":
+                        case "AF23=":
+                        case "AF24=":
+                        case "AF25=":
+                            {
+                                try
+                                {
+                                    get = get.ToUpper();
+                                    if (get.EndsWith("MHZ"))
+                                        get = get.Remove(get.Length - 3);
+                                    // Frequency text becomes a list index. For example "87.6MHz"
+                                    // is upper-cased, loses "MHZ", then loses the decimal point at
+                                    // Length-2 to give 876, and 876 - 876 = 0. "107.9" gives 1079,
+                                    // which is index 203. Values that fail to parse or fall
+                                    // outside the list throw, and the catch ignores them.
+                                    AF.SetItemChecked(Convert.ToUInt16(get.Remove(get.Length - 2, 1)) - 876, true);
+                                }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "MS=":
+                            {
+                                if (get == "1")
+                                {
+                                    MusicToolStripMenuItem.Checked = true;
+                                    // Talk is always the opposite of Music.
+                                    TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
+                                }
+                                else if (get == "0")
+                                {
+                                    MusicToolStripMenuItem.Checked = false;
+                                    TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
+                                }
+                                break;
+                            }
+                        case "DPS=":
+                            {
+                                if (get.Length <= DPS.MaxLength) DPS.Text = get;
+                                break;
+                            }
+                        case "PTY=":
+                            {
+                                try { PTY.SelectedIndex = Convert.ToByte(get); }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "PTYN=":
+                            {
+                                if (get.Length <= PTYN.MaxLength) PTYN.Text = get;
+                                break;
+                            }
+                        case "USA=":
+                            {
+                                // These menu handlers are called directly, so loading the value
+                                // has the same effect as the user picking that region.
+                                if (get == "1") rBDSUSAMexCandaToolStripMenuItem_Click(null, null);
+                                else if (get == "0") rDSEuropeToolStripMenuItem_Click(null, null);
+                                break;
+                            }
+                        case "DPSS=":
+                            {
+                                try { DPSS.SelectedIndex = (int)Convert.ToByte(get); }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "TEXT=":
+                            {
+                                if (get.Length <= Radiotext.MaxLength) Radiotext.Text = get;
+                                break;
+                            }
+                        case "DRTS=":
+                            {
+                                try { DRTS.SelectedIndex = (int)Convert.ToByte(get); }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "SPEED=":
+                            {
+                                try
+                                {
+                                    // The port is closed before BaudRate is changed, and
+                                    // serial_set records that a new speed was applied. A failed
+                                    // conversion leaves both SPEED and the port as they were.
+                                    SPEED = SPEEDStringtoByte(get);
+                                    if (serialPort1.IsOpen)
+                                        serialPort1.Close();
+                                    serialPort1.BaudRate = SPEEDBytetoInt(SPEED);
+                                    serial_set = true;
+                                }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "PARSE=":
+                            {
+                                try
+                                {
+                                    Parse.SelectedIndex = (int)Convert.ToByte(get);
+                                }
+                                catch (Exception) { }
+                                break;
+                            }
+                        case "TATIME=":
+                            {
+                                if (get.Length <= TATIME.MaxLength)
+                                {
+                                    TATIME.Text = get;
+                                    TATIME_KeyUp(null, null);
+                                }
+                                break;
+                            }
+                        case "HELP=":
+                            {
+                                if (get == "1") HelpToolStripMenuItem1.Checked = true;
+                                else if (get == "0") HelpToolStripMenuItem1.Checked = false;
+                                // Runs even when the value is neither "0" nor "1", so the help
+                                // state is reapplied from the current check mark.
+                                HelpToolStripMenuItem1_CheckedChanged(null, null);
+                                break;
+                            }
+                        case "DPSDEFAULT=":
+                            {
+                                if (get.Length <= 128) DPSDEFAULT = get;
+                                break;
+                            }
+                        case "DPSTIMER=":
+                            {
+                                try
+                                {
+                                    // Accepted from 0 up to 255. Text that is not a number throws
+                                    // and is ignored.
+                                    if (Convert.ToInt32(get) <= 255)
+                                        DPSTIMER = get;
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "RTDEFAULT=":
+                            {
+                                if (get.Length <= 64) RTDEFAULT = get;
+                                break;
+                            }
+                        case "RTTIMER=":
+                            {
+                                try
+                                {
+                                    if (Convert.ToInt32(get) <= 255)
+                                        RTTIMER = get;
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        // The clock keys are read but not loaded, because Get_send_string builds
+                        // TIME, DATE and UTC from the PC clock.
+                        case "TIME=":
+                            {
+                                break;
+                            }
+                        case "DATE=":
+                            {
+                                break;
+                            }
+                        case "UTC=":
+                            {
+                                break;
+                            }
+                        case "CT=":
+                            {
+                                try
+                                {
+
+                                    switch (get)
+                                    {
+                                        case "0":
+                                            CT_combobox.SelectedIndex = 0;
+                                            break;
+                                        case "1":
+                                            CT_combobox.SelectedIndex = 1;
+                                            break;
+                                        case "2":
+                                            CT_combobox.SelectedIndex = 2;
+                                            break;
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "IP=":
+                            {
+                                if (get.Length <= IP.MaxLength)
+                                {
+                                    IP.Text = get;
+                                }
+                                break;
+                            }
+                        case "GATEWAY=":
+                            {
+                                if (get.Length <= GATEWAY.MaxLength)
+                                {
+                                    GATEWAY.Text = get;
+                                }
+                                break;
+                            }
+                        case "SUBNET=":
+                            {
+                                if (get.Length <= SUBNET.MaxLength)
+                                {
+                                    SUBNET.Text = get;
+                                }
+                                break;
+                            }
+                        case "DHCP=":
+                            {
+                                if (get == "1")
+                                {
+                                    DHCP.Checked = true;
+                                }
+                                else if (get == "0")
+                                {
+                                    DHCP.Checked = false;
+                                }
+                                break;
+                            }
+                        // DNS1 and DNS both fill the same DNS box.
+                        case "DNS1=":
+                            {
+                                if (get.Length <= DNS.MaxLength)
+                                {
+                                    DNS.Text = get;
+                                }
+                                break;
+                            }
+                        case "DNS=":
+                            {
+                                if (get.Length <= DNS.MaxLength)
+                                {
+                                    DNS.Text = get;
+                                }
+                                break;
+                            }
+                        case "PORT1=":
+                            {
+                                try
+                                {
+                                    // A value that fits the box is parsed as UInt16, which rejects
+                                    // anything above 65535, and written back in normalised form,
+                                    // so "0080" becomes "80".
+                                    if ((get.Length <= PORT1.MaxLength))
+                                    {
+                                        pos = Convert.ToUInt16(get);
+                                        PORT1.Text = pos.ToString();
+                                    }
+                                    else
+                                    {
+                                        // A value longer than the box keeps only the text before
+                                        // its first space. For example "10001 TCP" gives 10001.
+                                        // With no space present, Substring throws and the value is
+                                        // ignored.
+                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT1.MaxLength))
+                                        {
+                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            PORT1.Text = pos.ToString();
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "PORT2=":
+                            {
+                                try
+                                {
+                                    if ((get.Length <= PORT2.MaxLength))
+                                    {
+                                        pos = Convert.ToUInt16(get);
+                                        PORT2.Text = pos.ToString();
+                                    }
+                                    else
+                                    {
+                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT2.MaxLength))
+                                        {
+                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            PORT2.Text = pos.ToString();
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "PORT3=":
+                            {
+                                try
+                                {
+                                    if ((get.Length <= PORT3.MaxLength))
+                                    {
+                                        pos = Convert.ToUInt16(get);
+                                        PORT3.Text = pos.ToString();
+                                    }
+                                    else
+                                    {
+                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT3.MaxLength))
+                                        {
+                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            PORT3.Text = pos.ToString();
+                                        }
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "ECHO=":
+                            {
+                                try
+                                {
+                                    switch (get)
+                                    {
+                                        case "0":
+                                            ECHO_comboBox.SelectedIndex = 0;
+                                            break;
+                                        case "1":
+                                            ECHO_comboBox.SelectedIndex = 1;
+                                            break;
+                                        case "2":
+                                            ECHO_comboBox.SelectedIndex = 2;
+                                            break;
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "RDS=":
+                            {
+                                if (get == "1")
+                                {
+                                    RDSenable.Checked = true;
+                                }
+                                else if (get == "0")
+                                {
+                                    RDSenable.Checked = false;
+                                }
+                                break;
+                            }
+                        case "SCHEDULE=":
+                            {
+                                if (get == "1")
+                                {
+                                    schedule_enabled = true;
+                                }
+                                else if (get == "0")
+                                {
+                                    schedule_enabled = false;
+                                }
+                                break;
+                            }
+                        case "DELAY=":
+                            {
+                                try
+                                {
+                                    if (Convert.ToInt32(get) <= 60)
+                                        delay_textbox.Text = get;
+                                }
+                                catch
+                                {
+                                }
+                                break;
+                            }
+                        case "DynDNS=":
+                            {
+                                // Only a first character from '0' to '3' is meant to be taken as
+                                // the mode number.
+                                if (((byte)get[0] - (byte)'0') <= 3)
+                                    DynDNS_mode = (byte)get[0] - (byte)'0';
+                                break;
+                            }
+                        case "DynDNSHost=":
+                            {
+                                DynDNS_Host = get;
+                                break;
+                            }
+                        case "DynDNSUser=":
+                            {
+                                DynDNS_User = get;
+                                break;
+                            }
+                        // The password is not loaded from the device, so DynDNS_Pass keeps its
+                        // current value.
+                        case "DynDNSPass=":
+                            {
+                                break;
+                            }
+                        case "UECP=":
+                            {
+                                UECPdata = Convert.ToByte(get);
+                                break;
+                            }
+                        case "RDS LEVEL=":
+                            {
+                                // The current label text is kept in RDSlevel_label_backup before
+                                // the label shows the device's level.
+                                RDSlevel_label_backup = RDSlevel_label.Text;
+                                RDSlevel_label.Text = "RDS Level=" + get;
+                                break;
+                            }
+                        case "SITE=":
+                            {
+                                // The site address is accepted from 0 to 1023.
+                                try { if ((Convert.ToInt32(get) <= 1023) && (Convert.ToInt32(get) >= 0)) UECP_Site_Address = get; }
+                                catch { }
+                                break;
+                            }
+                        case "ENCODER=":
+                            {
+                                try
+                                {
+                                    // The encoder address is accepted from 0 to 63.
+                                    if ((Convert.ToInt32(get) <= 63) && (Convert.ToInt32(get) >= 0))
+                                    {
+                                        UECP_Encoder_Address = get;
+                                    }
+                                }
+                                catch { }
+                                break;
+                            }
+                        case "RTP=":
+                            {
+                                try
+                                {
+                                    // Six two-digit fields spaced three characters apart, as in
+                                    // "01,02,03,04,05,06". If any field fails, all six are zeroed.
+                                    for (pos = 0; pos < 6; pos++)
+                                        RTP_command[pos] = Convert.ToInt32(get.Substring(pos * 3, 2));
+                                }
+                                catch
+                                {
+                                    for (pos = 0; pos < 6; pos++)
+                                        RTP_command[pos] = 0;
+                                }
+                                break;
+                            }
+                        case "RTPDEFAULT=":
+                            {
+                                try
+                                {
+                                    for (pos = 0; pos < 6; pos++)
+                                        RTPDEFAULT_command[pos] = Convert.ToInt32(get.Substring(pos * 3, 2));
+                                }
+                                catch
+                                {
+                                    for (pos = 0; pos < 6; pos++)
+                                        RTPDEFAULT_command[pos] = 0;
+                                }
+                                break;
+                            }
+                        case "RTPCFG=":
+                            {
+                                try
+                                {
+                                    // The expected form is one hex digit, a separator and four hex
+                                    // digits, as in "A,1234". A parse failure falls back to 0x0A
+                                    // and 0x0000.
+                                    RTPCFG_command[0] = Convert.ToUInt16(get.Substring(0, 1), 16);
+                                    RTPCFG_command[1] = Convert.ToUInt16(get.Substring(2, 4), 16);
+                                }
+                                catch
+                                {
+                                    RTPCFG_command[0] = 0x0a;
+                                    RTPCFG_command[1] = 0x0000;
+                                }
+                                break;
+                            }
+                        case "RTPRUN=":
+                            {
+                                // Accepted from 0 to 2.
+                                try { if (Convert.ToUInt16(get) <= 2) RTPRUN = get; }
+                                catch { }
+                                break;
+                            }
+                        case "RTPTOG=":
+                            {
+                                // Accepted from 0 to 3.
+                                try { if (Convert.ToUInt16(get) <= 3) RTPTOG = get; }
+                                catch { }
+                                break;
+                            }
+                        case "REV=":
+                            {
+                                // The first three characters must read as a number no greater than
+                                // 9.9, such as "3.4". The whole text is then kept.
+                                try { if (Convert.ToDouble(get.Substring(0, 3)) <= 9.9) firmware_REV = get; }
+                                catch { }
+                                break;
+                            }
+                        case "ODA1=":
+                        case "ODA2=":
+                            {
+                                try
+                                {
+                                    get = get.ToUpper();
+                                    // The expected form is "ddd,n,hhhhhhhhhhhh": three digits, a
+                                    // comma, a digit from 1 to 9, a comma, then twelve hex digits.
+                                    // A string that is too short throws, and the error is shown in
+                                    // a message box.
+                                    if ((Convert.ToInt32(get.Substring(0, 3)) <= 999) && (get[3] == ',') && ((char.IsDigit(get[4]) && (get[4] != '0'))) && (get[5] == ','))
+                                    {
+                                        for (pos = 6; pos < 6 + 6 * 2; pos++)
+                                        {
+                                            // Any non-hex character among the twelve sets get to
+                                            // null, which blocks storing it.
+                                            if (((get[pos] >= 'A') && (get[pos] <= 'F')) || char.IsDigit(get[pos])) { }
+                                            else { get = null; break; }
+                                        }
+                                        if (get != null)
+                                        {
+                                            if (list == "ODA1=") ODA1 = get;
+                                            else ODA2 = get;
+                                        }
+                                    }
+                                }
+                                catch (SystemException ex)
+                                {
+                                    MessageBox.Show(ex.ToString());
+                                }
+                                break;
+                            }
+                        case "ONEWAY=":
+                            {
+                                if (get == "1")
+                                {
+                                    oneway_link = true;
+                                }
+                                else if (get == "0")
+                                {
+                                    oneway_link = false;
+                                }
+                                break;
+                            }
+                        case "DEVICE=":
+                            {
+                                // Several device codes share one handler. 0 and 1 select the 720
+                                // USB handler, 2, 3 and any other value select the 730 USB
+                                // handler, 4 to 6 select TCP port 1, and 7 selects the 703.
+                                switch (get)
+                                {
+                                    case "0":
+                                        {
+                                            uSBToolStripMenuItem720_Click(null, null);
+                                            break;
+                                        }
+                                    case "1":
+                                        {
+                                            uSBToolStripMenuItem720_Click(null, null);
+                                            break;
+                                        }
+                                    case "2":
+                                        {
+                                            uSBToolStripMenuItem730_Click(null, null);
+                                            break;
+                                        }
+                                    case "3":
+                                        {
+                                            uSBToolStripMenuItem730_Click(null, null);
+                                            break;
+                                        }
+                                    case "4":
+                                        {
+                                           port1TCPToolStripMenuItem_Click(null, null);
+                                            break;
+                                        }
+                                    case "5":
+                                        {
+                                            port1TCPToolStripMenuItem_Click(null, null);
+                                            break;
+                                        }
+                                    case "6":
+                                        {
+                                            port1TCPToolStripMenuItem_Click(null, null);
+                                            break;
+                                        }
+                                    case "7":
+                                        {
+                                            Device703ToolStripMenuItem_Click(null, null);
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            uSBToolStripMenuItem730_Click(null, null);
+                                            break;
+                                        }
+                                }
+                                
+                                break;
+                            }
+                    }
+
+                }
+                // The reader is closed only after every line has been handled.
+                settings_file.Close();
+            }
+        }
+
+        /// <summary>
+        /// Keeps TATIMEi in step with the box. Text that is not a byte from 0 to 255 resets both
+        /// the box and the value to 60.
+        /// </summary>
+        private void TATIME_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                TATIMEi = Convert.ToByte(TATIME.Text);
+            }
+            catch (Exception)
+            {
+                TATIME.Text = "60";
+                TATIMEi = 60;
+            }
+        }
+
+        /// <summary>
+        /// Builds the command line for one setting number, ending in "\r" or, for some keys,
+        /// "\r\n". An empty string means nothing is sent for that number. Each call advances the
+        /// progress bar by one step.
+        /// </summary>
+        private string Get_send_string(int index)
+        {
+            int i;
+            int af_index = 1;
+            string temp_string = "";
+
+            if (toolStripProgressBar1.Value < toolStripProgressBar1.Maximum) toolStripProgressBar1.Value += 1;
+            switch (index)
+            {
+                case (0):
+                    {
+            
+                        return "AF0=0\r";
+                    }
+
+                case (1):
+                case (2):
+                case (3):
+                case (4):
+                case (5):
+                case (6):
+                case (7):
+                case (8):
+                case (9):
+                case (10):
+                case (11):
+                case (12):
+                case (13):
+                case (14):
+                case (15):
+                case (16):
+                case (17):
+                case (18):
+                case (19):
+                case (20):
+                case (21):
+                case (22):
+                case (23):
+                case (24):
+                case (25):
+                    {
+                        // Index n returns the nth checked frequency, counting from 1. An index
+                        // beyond the number of checked items returns "". The last four characters
+                        // of the item text are dropped before it is sent.
+                        for (i = 0; i < AF.Items.Count; i++)
+                        {
+                            if (AF.GetItemChecked(i))
+                            {
+                                if (af_index == index)
+                                {
+                                    return "AF" + af_index.ToString() + "=" +
+                                            AF.Items[i].ToString().Remove(AF.Items[i].ToString().Length - 4) + "\r";
+                                }
+                                af_index++;
+                            }
+                        }
+                        return "";
+                    }
+                case (26):
+                    {
+
+                        return "DPS=" + DPS.Text + "\r";
+                    }
+                case (27):
+                    {
+                        // On the 703 and 720, selection 2 is sent as 8. On the 730 the index is
+                        // sent as it is. With no device checked the case breaks and "" is
+                        // returned.
+                        if (Device703ToolStripMenuItem.Checked || Device720ToolStripMenuItem.Checked)
+                        {
+                            if (Parse.SelectedIndex == 2)
+                                return "PARSE=8\r";
+                            else
+                                return "PARSE=" + Parse.SelectedIndex.ToString() + "\r";
+                        }
+                        else if (Device730ToolStripMenuItem.Checked)
+                        {
+                            return "PARSE=" + Parse.SelectedIndex.ToString() + "\r";
+
+                        }
+                        break;
+                    }
+                case (28):
+                    {
+
+                        return "PS=" + PS.Text + "\r";
+                    }
+                case (29):
+                    {
+
+                        return "DPSS=" + DPSS.SelectedIndex.ToString() + "\r";
+                    }
+                case (30):
+                    {
+
+                        return "TEXT=" + Radiotext.Text + "\r";
+                    }
+                case (31):
+                    {
+
+                        return "DRTS=" + DRTS.SelectedIndex.ToString() + "\r";
+                    }
+                case (32):
+                    {
+
+                        return "PI=" + PI.Text + "\r";
+                    }
+                case (33):
+                    {
+
+                        return "USA=" + Convert.ToByte(rBDSUSAMexCandaToolStripMenuItem.Checked).ToString() + "\r";
+                    }
+                case (34):
+                    {
+
+                        return "MS=" + Convert.ToByte(MusicToolStripMenuItem.Checked).ToString() + "\r";
+                    }
+                case (35):
+                    {
+
+                        return "DI=" + Convert.ToByte(StereoToolStripMenuItem.Checked).ToString() + "\r";
+                    }
+                case (36):
+                    {
+
+                        return "TP=" + Convert.ToByte(TP.Checked).ToString() + "\r";
+                    }
+                case (37):
+                    {
+                        return "TA=" + Convert.ToByte(TA.Checked).ToString() + "\r";
+                    }
+                case (38):
+                    {
+                        return "TATIME=" + TATIMEi.ToString() + "\r";
+                    }
+                case (39):
+                    {
+
+                        return "PTY=" + PTY.SelectedIndex.ToString() + "\r";
+                    }
+                case (40):
+                    {
+                        // SPEED is used as an index into SPEED_list. Values above 7 send nothing.
+                        if (SPEED <= 7)
+                        {
+                            return "SPEED=" + SPEED_list[SPEED].ToString() + "\r";
+                        }
+                        else
+                            return "";
+                    }
+                case (41):
+                    {
+                        // Any state other than "no" is sent as HEADER=1.
+                        if (headernoToolStripMenuItem.Checked)
+                            return "HEADER=0\r";
+                        else
+                            return "HEADER=1\r";
+                    }
+                case (42):
+                    {
+
+                        return "ECHO=" + ECHO_comboBox.SelectedIndex.ToString() + "\r";
+                    }
+                case (44):
+                    {
+
+                        return "DPSDEFAULT=" + DPSDEFAULT + "\r";
+                    }
+                case (45):
+                    {
+
+                        return "DPSTIMER=" + DPSTIMER + "\r";
+                    }
+                case (46):
+                    {
+
+                        return "RDS=" + Convert.ToByte(RDSenable.Checked).ToString() + "\r";
+                    }
+                case (47):
+                    {
+
+                        return "CT=" + Convert.ToByte(CT_combobox.SelectedIndex).ToString() + "\r";
+                    }
+                case (48):
+                    {
+
+                        return "DHCP=" + Convert.ToByte(DHCP.Checked).ToString() + "\r";
+                    }
+                case (49):
+                    {
+
+                        return "TIME=" + System.DateTime.Now.ToString("HH:mm:ss") + "\r";
+                    }
+                case (50):
+                    {
+
+                        return "DATE=" + System.DateTime.Now.ToString("MM/dd/yy") + "\r";
+                    }
+                case (51):
+                    {
+                        temp_string = "UTC=";
+                        // Daylight saving time is removed so the standard offset is sent. For
+                        // example, an offset of +2 in summer gives "UTC=+1". Only positive offsets
+                        // get a '+', zero is sent as "0", and fractional zones keep their
+                        // fraction, as in "+5.5".
+                        double UTC_DATA = TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now).TotalHours;
+                        if (TimeZone.CurrentTimeZone.IsDaylightSavingTime(System.DateTime.Now) == true)
+                        {
+                            UTC_DATA = UTC_DATA - 1;
+                        }
+                        if (UTC_DATA > 0)
+                        {
+                            temp_string = temp_string + "+";
+                        }
+
+                        return temp_string += UTC_DATA.ToString() + "\r";
+                    }
+                case 52: return "PORT1=" + PORT1.Text + "\r";
+                case 53: return "PORT2=" + PORT2.Text + "\r";
+                case 54: return "PORT3=" + PORT3.Text + "\r";
+
+                case 55:
+                    {
+                        // The password is sent once per change. The flag is cleared as the line is
+                        // built, so later passes skip it until NETPASS_set is raised again.
+                        if (NETPASS_set == true)
+                        {
+                            NETPASS_set = false;
+                            return "NETPASS=" + NETPASS + "\r";
+                        }
+                        else
+                            return "";
+                    }
+                case 56:
+                    {
+                        // With DHCP on, the static IP, gateway, subnet and DNS lines are not sent.
+                        if (DHCP.Checked == true)
+                            return "";
+                        return "IP=" + IP.Text + "\r";
+                    }
+
+                case 57:
+                    {
+                        if (DHCP.Checked == true)
+                            return "";
+                        return "GATEWAY=" + GATEWAY.Text + "\r";
+                    }
+                case 58:
+                    {
+                        if (DHCP.Checked == true)
+                            return "";
+                        return "SUBNET=" + SUBNET.Text + "\r";
+                    }
+
+                case 59:
+                    {
+                        if (DHCP.Checked == true)
+                            return "";
+                        return "DNS1=" + DNS.Text + "\r";
+                    }
+                case 61:
+                    {
+                        return "DynDNS=" + DynDNS_mode.ToString() + "\r";
+                    }
+
+                case 62:
+                    {
+                        return "DynDNSHost=" + DynDNS_Host + "\r";
+                    }
+                case 63:
+                    {
+                        return "DynDNSUser=" + DynDNS_User + "\r";
+                    }
+                case 64:
+                    {
+                        return "DynDNSPass=" + DynDNS_Pass + "\r";
+                    }
+     
+                case 65:
+                    {
+                        // UECPdata is sent as a single hex digit, so values above 15 are not sent
+                        // at all.
+                        if (UECPdata > 15) return "";
+                        else return "UECP=" + string.Format("{0:X1}", UECPdata) + "\r";
+                    }
+                case 66:
+                    {
+                        return "SITE=" + UECP_Site_Address + "\r";
+                    }
+                case 67:
+                    {
+                        return "ENCODER=" + UECP_Encoder_Address + "\r";
+                    }
+                    
+                case 68:
+                    { 
+                        return "SCHEDULE=" + Convert.ToByte(schedule_enabled).ToString() + "\r";
+                    }
+                case 69:
+                    {
+
+                        return "PTYN=" + PTYN.Text + "\r";
+                    }
+                case 70:
+                    {
+
+                        // A negative SetRDSlevel means no new level is pending. After the line is
+                        // built the value is reset to -1, so the level is sent once, and the old
+                        // label text is kept in RDSlevel_label_backup.
+                        if (SetRDSlevel >= 0)
+                        {
+                            try
+                            {
+                                temp_string = "RDSlevel=" + string.Format("{0:0.00}", SetRDSlevel) + "\r";
+                                RDSlevel_label_backup = RDSlevel_label.Text;
+                                RDSlevel_label.Text = "RDS Level=" + string.Format("{0:0.00}", SetRDSlevel) + "Vpp";
+                                SetRDSlevel = -1;
+                            }
+                            catch (SystemException ex)
+                            {
+                                Debug_textbox.Text += "Data parsing Error\n" + ex.ToString();
+                            }
+
+                            return temp_string;
+                        }
+                        else
+                            return "";
+                    }
+                case 71:
+                    {
+                        return "DELAY=" + delay_textbox.Text + "\r";
+                    }
+                case 72:
+                    {
+
+                        return "RTDEFAULT=" + RTDEFAULT + "\r";
+                    }
+                case 73:
+                    {
+
+                        return "RTTIMER=" + RTTIMER + "\r";
+                    }
+                case 74:
+                    {
+                        return "RTPCFG=" + string.Format("{0:X1}", RTPCFG_command[0]) + "," + string.Format("{0:X4}", RTPCFG_command[1]) + "\r\n";
+                    }
+                case 75:
+                    {
+                        temp_string = "RTP=";
+                        // When fields 0 and 3 are both zero, the whole set is sent as "RTP=0".
+                        // Otherwise all six are sent as two-digit fields, for example
+                        // "RTP=01,02,03,04,05,06".
+                        if ((RTP_command[0].ToString("00") == "00") && (RTP_command[3].ToString("00") == "00"))
+                        {
+                            temp_string += "0";
+                        }
+                        else
+                        {
+                            for (i = 0; i < 5; i++)
+                            {
+                                temp_string += RTP_command[i].ToString("00") + ",";
+                            }
+                            // The loop leaves i at 5, so this appends the sixth field without a
+                            // trailing comma.
+                            temp_string += RTP_command[i].ToString("00");
+                        }
+                        return temp_string + "\r\n";
+                    }
+                case 76:
+                    {
+                        temp_string = "RTPDEFAULT=";
+                        // The same rule as RTP: fields 0 and 3 both zero send "0", otherwise six
+                        // comma-separated two-digit fields.
+                        if ((RTPDEFAULT_command[0].ToString("00") == "00") && (RTPDEFAULT_command[3].ToString("00") == "00"))
+                        {
+                            temp_string += "0";
+                        }
+                        else
+                        {
+                            for (i = 0; i < 5; i++)
+                            {
+                                temp_string += RTPDEFAULT_command[i].ToString("00") + ",";
+                            }
+                            temp_string += RTPDEFAULT_command[i].ToString("00");
+                        }
+                        return temp_string + "\r\n";
+                    }
+                case 77:
+                    {
+                        return "RTPRUN=" + RTPRUN + "\r\n";
+                    }
+                case 78:
+                    {
+                        return "RTPTOG=" + RTPTOG + "\r\n";
+                    }
+                case 79:
+                    {
+                        return "ODA1=" + ODA1 + "\r\n";
+
+                    }
+                case 80:
+                    {
+                        return "ODA2=" + ODA2 + "\r\n";
+                    }
+
+                case 97:
+                    {
+                        return "ONEWAY=" + Convert.ToByte(oneway_link).ToString() + "\r\n";
+                    }
+
+                case 98:
+                    {
+                        // The order matters, because the first checked menu item wins. With none
+                        // checked, DEVICE=2 is sent.
+                        if (uSBToolStripMenuItem720.Checked)
+                        {
+                            return "DEVICE=0\r";
+
+                        }
+                        else if (rS232ToolStripMenuItem720.Checked)
+                        {
+                            return "DEVICE=1\r";
+                        }
+                        else if (uSBToolStripMenuItem730.Checked)
+                        {
+                            return "DEVICE=2\r";
+
+                        }
+                        else if (rS232ToolStripMenuItem730.Checked)
+                        {
+                            return "DEVICE=3\r";
+
+                        }
+                        else if (port1TCPToolStripMenuItem.Checked)
+                        {
+                            return "DEVICE=4\r";
+                        }
+                        else if (port3UDPToolStripMenuItem.Checked)
+                        {
+                            return "DEVICE=6\r";
+                        }
+                        else if (Device703ToolStripMenuItem.Checked)
+                        {
+                            return "DEVICE=7\r";
+                        }
+                        else
+                            return "DEVICE=2\r";
+                    }  
+                case (-1):
+                {
+                    return " \r";
+                }          
+                case (99):
+                    {
+                        return "SAVE\r";
+                    }
+                default:
+                    return "";
+            }
+            return "";
+            }
+        /// <summary>
+        /// Opens the terminal dialog with the polling timer paused. The serial port is closed
+        /// before the dialog gets it, and closed again afterwards, so the form and the terminal
+        /// never hold it open at the same time.
+        /// </summary>
+        private void terminalToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            Terminal t = new Terminal();
+            timer1.Enabled = false;
+            t.Location = new Point(Location.X + 50, Location.Y + 25);
+            try
+            {
+
+                // Picks the terminal's link from the checked device menu: 0 for RS232, 1 for USB,
+                // 2 for TCP, and 3 for anything else.
+                if(rS232ToolStripMenuItem720.Checked || rS232ToolStripMenuItem730.Checked)
+                {
+
+                    t.comboBox1.SelectedIndex = 0;
+                }
+                else if(uSBToolStripMenuItem720.Checked || uSBToolStripMenuItem730.Checked)
+                {
+                    t.comboBox1.SelectedIndex = 1;
+                }
+                else if (port1TCPToolStripMenuItem.Checked)
+                {
+                    t.comboBox1.SelectedIndex = 2;
+                }
+                else
+                {
+                    t.comboBox1.SelectedIndex = 3;
+
+                }
+
+                if (serialPort1.IsOpen)
+                    serialPort1.Close();
+                t.serialPort3 = serialPort1;
+
+                t.textBox1.Text = IP_readwrite.Text;
+                if (port1TCPToolStripMenuItem.Checked)
+                    t.textBox2.Text = PORT1.Text;
+                else if (port3UDPToolStripMenuItem.Checked)
+                    t.textBox2.Text = PORT3.Text;
+                else
+                    t.textBox2.Text = "10001";
+                
+                t.usb_int2 = usb_int;
+                t.ShowDialog();
+                this.BringToFront();
+                this.Activate();
+                if (serialPort1.IsOpen)
+                    serialPort1.Close();
+            }
+            catch (Exception)
+            {
+                // If setting up the terminal throws, the dialog still opens, with selection 1.
+                t.comboBox1.SelectedIndex = 1;
+                t.ShowDialog();
+                this.BringToFront();
+                this.Activate();
+            }
+            // The timer is turned back on whether or not setup succeeded.
+            timer1.Enabled = true;
+            // TopMost is set briefly and then cleared to pull the form back in front of other
+            // windows without leaving it always on top.
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+        }
+
+        /// <summary>
+        /// Opens the scheduler with the polling timer paused. The enable and include flags are
+        /// copied back only when the dialog returns OK.
+        /// </summary>
+        private void schedulerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Scheduler t = new Scheduler();
+            DataSet schedule_dataset = new DataSet();
+            timer1.Enabled = false;
+            t.Location = new Point(Location.X + 50, Location.Y + 25);
+            t.SchAdd_x = Location.X + 50;
+            t.SchAdd_y = Location.Y + 25;
+            t.enable_box.Checked = schedule_enabled;
+            t.Schedule_include.Checked = schedule_include;
+            t.SCHEDULER_CAPACITY = SCHEDULER_CAPACITY;
+            if (t.ShowDialog() == DialogResult.OK)
+            {
+                schedule_enabled = t.enable_box.Checked;
+                schedule_include = t.Schedule_include.Checked;
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.Refresh();
+        }
+
+        /// <summary>
+        /// Edits the DynDNS mode, host, user and password in a dialog with polling paused.
+        /// Cancelling keeps the old values.
+        /// </summary>
+        private void dynDNSToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DynDNS t = new DynDNS();
+
+            t.Location = new Point(Location.X + 100, Location.Y + 50);
+            t.toolTip1.Active = toolTip1.Active;
+            timer1.Enabled = false;
+
+            t.DynDNS_mode.SelectedIndex = this.DynDNS_mode;
+            t.DynDNS_Host.Text = this.DynDNS_Host;
+            t.DynDNS_User.Text = this.DynDNS_User;
+            t.DynDNS_Pass.Text = this.DynDNS_Pass;
+            t.ShowDialog();
+            if (t.DialogResult == DialogResult.OK)
+            {
+                this.DynDNS_mode = t.DynDNS_mode.SelectedIndex;
+                this.DynDNS_Host = t.DynDNS_Host.Text;
+                this.DynDNS_User = t.DynDNS_User.Text;
+                this.DynDNS_Pass = t.DynDNS_Pass.Text;
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+
+        }
+        /// <summary>
+        /// Clamps DPSTIMER: values above 255 become "255", and text that is not a number becomes
+        /// "0".
+        /// </summary>
+        private void DPSTIMER_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Convert.ToInt32(DPSTIMER) > 255)
+                    DPSTIMER = "255";
+            }
+            catch (SystemException)
+            {
+                DPSTIMER = "0";
+            }
+
+        }
+    }
+}
