@@ -34,6 +34,106 @@ namespace WindowsApplication3
         /// The TATIMEi
         /// </summary>
         public byte TATIMEi;
+        /// <summary>
+        /// Interval in ms of timer1 and timer2 (the TA countdown) and the serial read timeout.
+        /// </summary>
+        public const int timer1_reset = 1000;
+        /// <summary>
+        /// Rows of the scheduler grid; the designer also uses it as a height.
+        /// </summary>
+        public const int SCHEDULER_CAPACITY = 20;
+        public const int DPS_SIZE = 128;
+        /// <summary>
+        /// Saved as "VALID" on close; settings are trusted only when it matches on start.
+        /// </summary>
+        public const string VALID_string = "WA3-SETTINGS-1";
+        public string RevA_warning = "The encoder did not accept the new RDS level.\nThis firmware revision cannot set the RDS level from the PC.";
+        public string software_REV = "1.0";
+        public usb_interface usb_int = new usb_interface();
+        public Loading LoadingForm = new Loading();
+        /// <summary>
+        /// TCP/UDP port of the selected link, kept in step with RW_port.
+        /// </summary>
+        public int port;
+        /// <summary>
+        /// Encoder speed code 0..7 for SPEED_list; 8 means none chosen, so no SPEED= is sent.
+        /// </summary>
+        public int SPEED = 8;
+        public int[] SPEED_list = { 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
+        /// <summary>
+        /// RDS level in Vpp to send with the next write; negative when none is pending.
+        /// </summary>
+        public double SetRDSlevel = -1;
+        public string NETPASS = "";
+        public bool NETPASS_set;
+        public string NETPASS_trythis = "";
+        public bool first_USB_write = true;
+        public bool first_USB_read = true;
+        /// <summary>
+        /// timer1 ticks left before the read-on-start prompt.
+        /// </summary>
+        public int Booting = 3;
+        public int[] RTP_command = new int[6];
+        public int[] RTPDEFAULT_command = new int[6];
+        public int[] RTPCFG_command = { 10, 0 };
+        public string RTPRUN = "1";
+        public string RTPTOG = "1";
+        public string ODA1 = "000,1,000000000000";
+        public string ODA2 = "000,1,000000000000";
+        public string UECP_Site_Address = "1";
+        public string UECP_Encoder_Address = "1";
+        public byte UECPdata;
+        public string DPSDEFAULT = "";
+        public string RTDEFAULT = "";
+        public string DPSTIMER = "0";
+        public string RTTIMER = "0";
+        public int DynDNS_mode;
+        public string DynDNS_Host = "";
+        public string DynDNS_User = "";
+        public string DynDNS_Pass = "";
+        public bool schedule_include;
+        public bool DST_include;
+        /// <summary>
+        /// Outer form sizes at 96 DPI: without/with the debug column, without/with the
+        /// 730-only rows.
+        /// </summary>
+        public int form1width_min = 585;
+        public int form1width_max = 856;
+        public int form1height_min = 356;
+        public int form1height_max = 480;
+        public bool busy;
+        public bool change_size;
+        public bool force_draw;
+        public int debug;
+        /// <summary>
+        /// Model found on USB and model chosen in the menu, set by backgroundWorker1.
+        /// </summary>
+        public int USB_found;
+        public int USB_want;
+        public string firmware_REV = "";
+        public string RDSlevel_label_backup = "";
+        public char[] parse_buffer = new char[8];
+        public int DPS_index;
+        public int DPS_stall;
+        public int DPS_reset;
+        public int DRTS_index;
+        public int DRTS_temp;
+        public int PS_index;
+        public int Parse9_pause;
+
+        public USBdemo()
+        {
+            InitializeComponent();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
 
         [STAThread]
         private static void Main()

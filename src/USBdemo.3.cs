@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Threading;
 
-using usb;
 
 
 namespace WindowsApplication3

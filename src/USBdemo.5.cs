@@ -299,6 +299,52 @@ namespace WindowsApplication3
 			} // end else if change_size
 		}
 
+		/// <summary>
+		/// Polls the USB bus until cancelled. USB_want is the model of the checked USB menu (0
+		/// for none) and USB_found the model that answers, the wanted one first. Each probe that
+		/// finds a unit also selects its VID/PID for the packets that follow, so the other models
+		/// are probed only while the wanted one is missing.
+		/// </summary>
+		private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+		{
+			int[] models = { 703, 720, 730 };
+			int found;
+			uint count;
+
+			while(!backgroundWorker1.CancellationPending)
+			{
+				if(Device703ToolStripMenuItem.Checked)
+					USB_want = 703;
+				else if(uSBToolStripMenuItem720.Checked)
+					USB_want = 720;
+				else if(uSBToolStripMenuItem730.Checked)
+					USB_want = 730;
+				else
+					USB_want = 0;
+
+				found = 0;
+				count = (USB_want > 0) ? usb_int.IsUSBConnected(USB_want) : 0;
+				if(count > 0 && count != 12345)
+					found = USB_want;
+				else
+				{
+					foreach(int model in models)
+					{
+						count = usb_int.IsUSBConnected(model);
+						if(count > 0 && count != 12345)
+							found = model;
+					}
+				}
+				USB_found = found;
+				Thread.Sleep(500);
+			}
+		}
+
+		private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			USB_found = 0;
+		}
+
 		private void OnClose(object sender, EventArgs e)
 		{
 			this.Close();

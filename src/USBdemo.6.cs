@@ -728,6 +728,96 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
 
         }
 
+        /// <summary>
+        /// Only digits and backspace (char 8) are accepted.
+        /// </summary>
+        private void TATIME_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            e.Handled = !(char.IsDigit(e.KeyChar) || e.KeyChar == (char)8);
+        }
+
+        private void delay_textbox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            TATIME_KeyPress(sender, e);
+        }
+
+        /// <summary>
+        /// Keeps the delay in 0..60 seconds, as the encoder takes it; text that is not a number
+        /// becomes "0".
+        /// </summary>
+        private void delay_textbox_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                if (Convert.ToInt32(delay_textbox.Text) > 60)
+                    delay_textbox.Text = "60";
+            }
+            catch (Exception)
+            {
+                delay_textbox.Text = "0";
+            }
+        }
+
+        private void CT_combobox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// The bar runs from 0 to 330, that is 0.00 to 3.30 Vpp; the tooltip shows the level
+        /// under the pointer.
+        /// </summary>
+        private void RDSlevel_bar_MouseMove(object sender, MouseEventArgs e)
+        {
+            double level = Math.Round(e.X * RDSlevel_bar.Maximum / (double)RDSlevel_bar.Width) / 100.0;
+            this.toolTip1.SetToolTip(RDSlevel_bar, "Click to set the RDS Level to " + string.Format("{0:0.00}", level) + "Vpp on the next Write");
+        }
+
+        /// <summary>
+        /// Sets the level under the pointer as SetRDSlevel, which the next write sends once.
+        /// </summary>
+        private void RDSlevel_bar_Click(object sender, EventArgs e)
+        {
+            int x = Math.Max(0, Math.Min(RDSlevel_bar.PointToClient(Cursor.Position).X, RDSlevel_bar.Width));
+            SetRDSlevel = Math.Round(x * RDSlevel_bar.Maximum / (double)RDSlevel_bar.Width) / 100.0;
+        }
+
+        private void RDSlevel_bar_MouseEnter(object sender, EventArgs e)
+        {
+            this.toolTip1.Active = true;
+        }
+
+        private void RDSlevel_bar_MouseLeave(object sender, EventArgs e)
+        {
+            this.toolTip1.Active = HelpToolStripMenuItem1.Checked;
+        }
+
+        /// <summary>
+        /// The bar follows the level in the label ("RDS Level=x.xxVpp"); an unknown level shows 0.
+        /// </summary>
+        private void RDSlevel_label_TextChanged(object sender, EventArgs e)
+        {
+            int level = 0;
+            try
+            {
+                string text = RDSlevel_label.Text.Substring(RDSlevel_label.Text.IndexOf('=') + 1);
+                level = (int)Math.Round(Convert.ToDouble(text.ToUpper().Replace("VPP", "")) * 100);
+            }
+            catch (Exception)
+            {
+            }
+            RDSlevel_bar.Value = Math.Max(0, Math.Min(level, RDSlevel_bar.Maximum));
+        }
+
+        /// <summary>
+        /// Second step of the debug unlock: after About set debug to 1, a click here makes it 2.
+        /// </summary>
+        private void PORT2_label_Click(object sender, EventArgs e)
+        {
+            if (debug == 1)
+                debug = 2;
+        }
+
         private void StereoToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             this.MonoToolStripMenuItem.Checked = false;
@@ -1013,6 +1103,41 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             }
         }
 
+        private void USBdemo_DragEnter(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+                e.Effect = DragDropEffects.Copy;
+            else
+                e.Effect = DragDropEffects.None;
+        }
+
+        /// <summary>
+        /// Loads a file dropped on the form as Load from File loads the file it opens.
+        /// </summary>
+        private void USBdemo_DragDrop(object sender, DragEventArgs e)
+        {
+            try
+            {
+                string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
+                TA.Checked = false;
+                timer1.Enabled = false;
+                timer2.Enabled = false;
+                onair_timer.Enabled = false;
+                Set_data(System.IO.File.ReadAllText(files[0]));
+                timer1.Enabled = true;
+                onair_timer.Enabled = true;
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Error Loading File.");
+            }
+        }
+
+        private void USBdemo_DragLeave(object sender, EventArgs e)
+        {
+
+        }
+
         /// <summary>
         /// Shows the about box with the device type and the firmware revision, querying the encoder
         /// for the revision only if none is cached. It also builds a settings summary and copies it
@@ -1224,7 +1349,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                 {
 
                     // A failed query also cancels the background worker if it is running.
-                    if (bw.IsBusy) bw.CancelAsync();
+                    if (backgroundWorker1.IsBusy) backgroundWorker1.CancelAsync();
                     firmware_REV = "Unknown";
                 }
             }

@@ -558,5 +558,112 @@ namespace WindowsApplication3
             timer1.Enabled = true;
             return success;
         }
+
+        /// <summary>
+        /// Keeps port equal to the number in RW_port, 0 when the box is empty or holds no valid
+        /// port number. The text is left as typed, so WRITE and READ still see an empty box.
+        /// </summary>
+        private void RW_port_TextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                port = Convert.ToUInt16(RW_port.Text);
+            }
+            catch (Exception)
+            {
+                port = 0;
+            }
+        }
+
+        /// <summary>
+        /// A valid number is written back in normal form, so "0080" becomes "80".
+        /// </summary>
+        private void RW_port_Leave(object sender, EventArgs e)
+        {
+            RW_port_TextChanged(null, null);
+            if (port > 0)
+            {
+                RW_port.Text = port.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Only the digits 0..9 and backspace (char 8) are accepted.
+        /// </summary>
+        private void RW_port_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = !((e.KeyChar >= '0' && e.KeyChar <= '9') || e.KeyChar == (char)8);
+        }
+
+        /// <summary>
+        /// Shared by the PORT1/2/3 boxes, which hold the encoder's TCP, UECP and UDP ports. An
+        /// empty box is allowed while typing; any other text that is not a UInt16 (over 65535,
+        /// or pasted letters) is replaced by the box's default port. On leaving, an empty box
+        /// gets the default and a valid number is written back in normal form. RW_port is not
+        /// touched: the Device menu copies PORT1 or PORT3 into it.
+        /// </summary>
+        private void Check_port(TextBox box, string default_port, bool leaving)
+        {
+            try
+            {
+                if (box.Text.Length > 0 || leaving)
+                {
+                    UInt16 number = Convert.ToUInt16(box.Text);
+                    if (leaving)
+                    {
+                        box.Text = number.ToString();
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                box.Text = default_port;
+            }
+        }
+
+        private void PORT1_TextChanged(object sender, EventArgs e)
+        {
+            Check_port(PORT1, "10001", false);
+        }
+
+        private void PORT1_Leave(object sender, EventArgs e)
+        {
+            Check_port(PORT1, "10001", true);
+        }
+
+        private void PORT1_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            RW_port_KeyPress(sender, e);
+        }
+
+        private void PORT2_TextChanged(object sender, EventArgs e)
+        {
+            Check_port(PORT2, "10002", false);
+        }
+
+        private void PORT2_Leave(object sender, EventArgs e)
+        {
+            Check_port(PORT2, "10002", true);
+        }
+
+        private void PORT2_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            RW_port_KeyPress(sender, e);
+        }
+
+        private void PORT3_TextChanged(object sender, EventArgs e)
+        {
+            Check_port(PORT3, "10003", false);
+        }
+
+        private void PORT3_Leave(object sender, EventArgs e)
+        {
+            Check_port(PORT3, "10003", true);
+        }
+
+        private void PORT3_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            RW_port_KeyPress(sender, e);
+        }
     }
 }

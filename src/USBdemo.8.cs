@@ -528,7 +528,8 @@ namespace WindowsApplication3
                             }
                         case "UECP=":
                             {
-                                UECPdata = Convert.ToByte(get);
+                                // Read as the single hex digit that Get_send_string writes.
+                                UECPdata = Convert.ToByte(get, 16);
                                 break;
                             }
                         case "RDS LEVEL=":
@@ -1367,6 +1368,436 @@ namespace WindowsApplication3
                 DPSTIMER = "0";
             }
 
+        }
+
+        /// <summary>
+        /// Edits the TCP password with polling paused. On OK the password is kept and flagged, so
+        /// the next WRITE sends NETPASS= once. Cancelling keeps the old password.
+        /// </summary>
+        private void passwordsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Password t = new Password();
+
+            t.Location = new Point(Location.X + 100, Location.Y + 50);
+            t.toolTip1.Active = toolTip1.Active;
+            timer1.Enabled = false;
+
+            t.password_field.Text = this.NETPASS;
+            t.ShowDialog();
+            if (t.DialogResult == DialogResult.OK)
+            {
+                this.NETPASS = t.password_field.Text;
+                this.NETPASS_set = true;
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+        }
+
+        /// <summary>
+        /// Edits the UECP setting and the UECP site and encoder addresses with polling paused. On
+        /// OK each value is taken only when Set_data would take it (the setting 0 to 15, as it is
+        /// sent as one hex digit); a refused value keeps the old one. Cancelling keeps them all.
+        /// </summary>
+        private void uECPToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            UECP t = new UECP();
+
+            t.Location = new Point(Location.X + 100, Location.Y + 50);
+            t.toolTip1.Active = toolTip1.Active;
+            timer1.Enabled = false;
+
+            t.UECPdata.Text = this.UECPdata.ToString();
+            t.UECP_Site_Address.Text = this.UECP_Site_Address;
+            t.UECP_Encoder_Address.Text = this.UECP_Encoder_Address;
+            t.ShowDialog();
+            if (t.DialogResult == DialogResult.OK)
+            {
+                try { if (Convert.ToByte(t.UECPdata.Text) <= 15) this.UECPdata = Convert.ToByte(t.UECPdata.Text); }
+                catch { }
+                try { if ((Convert.ToInt32(t.UECP_Site_Address.Text) <= 1023) && (Convert.ToInt32(t.UECP_Site_Address.Text) >= 0)) this.UECP_Site_Address = t.UECP_Site_Address.Text; }
+                catch { }
+                try { if ((Convert.ToInt32(t.UECP_Encoder_Address.Text) <= 63) && (Convert.ToInt32(t.UECP_Encoder_Address.Text) >= 0)) this.UECP_Encoder_Address = t.UECP_Encoder_Address.Text; }
+                catch { }
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+        }
+
+        /// <summary>
+        /// Edits the RT+ settings and the default DPS and radiotext with their timers, with
+        /// polling paused. On OK each value is taken only when Set_data would take it; a refused
+        /// value keeps the old one. RTP and RTPDEFAULT are taken as sets of six numbers from 0 to
+        /// 99, since each is sent as two digits. Cancelling keeps them all.
+        /// </summary>
+        private void rTToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RTP t = new RTP();
+            TextBox[] rtp = { t.RTP0, t.RTP1, t.RTP2, t.RTP3, t.RTP4, t.RTP5 };
+            TextBox[] rtpdefault = { t.RTPDEFAULT0, t.RTPDEFAULT1, t.RTPDEFAULT2, t.RTPDEFAULT3, t.RTPDEFAULT4, t.RTPDEFAULT5 };
+            int[] temp = new int[6];
+            int i;
+
+            t.Location = new Point(Location.X + 100, Location.Y + 50);
+            t.toolTip1.Active = toolTip1.Active;
+            timer1.Enabled = false;
+
+            for (i = 0; i < 6; i++)
+            {
+                rtp[i].Text = RTP_command[i].ToString("00");
+                rtpdefault[i].Text = RTPDEFAULT_command[i].ToString("00");
+            }
+            t.RTPCFG0.Text = string.Format("{0:X1}", RTPCFG_command[0]);
+            t.RTPCFG1.Text = string.Format("{0:X4}", RTPCFG_command[1]);
+            t.RTPRUN.Text = this.RTPRUN;
+            t.RTPTOG.Text = this.RTPTOG;
+            t.DPSDEFAULT.Text = this.DPSDEFAULT;
+            t.DPSTIMER.Text = this.DPSTIMER;
+            t.RTDEFAULT.Text = this.RTDEFAULT;
+            t.RTTIMER.Text = this.RTTIMER;
+            t.ShowDialog();
+            if (t.DialogResult == DialogResult.OK)
+            {
+                try
+                {
+                    for (i = 0; i < 6; i++)
+                    {
+                        temp[i] = Convert.ToInt32(rtp[i].Text);
+                        if ((temp[i] < 0) || (temp[i] > 99)) throw new FormatException();
+                    }
+                    temp.CopyTo(RTP_command, 0);
+                }
+                catch { }
+                try
+                {
+                    for (i = 0; i < 6; i++)
+                    {
+                        temp[i] = Convert.ToInt32(rtpdefault[i].Text);
+                        if ((temp[i] < 0) || (temp[i] > 99)) throw new FormatException();
+                    }
+                    temp.CopyTo(RTPDEFAULT_command, 0);
+                }
+                catch { }
+                try
+                {
+                    // One hex digit and four hex digits, as Set_data reads RTPCFG=.
+                    if (Convert.ToUInt16(t.RTPCFG0.Text, 16) <= 0xF)
+                    {
+                        temp[0] = Convert.ToUInt16(t.RTPCFG0.Text, 16);
+                        temp[1] = Convert.ToUInt16(t.RTPCFG1.Text, 16);
+                        RTPCFG_command[0] = temp[0];
+                        RTPCFG_command[1] = temp[1];
+                    }
+                }
+                catch { }
+                try { if (Convert.ToUInt16(t.RTPRUN.Text) <= 2) this.RTPRUN = t.RTPRUN.Text; }
+                catch { }
+                try { if (Convert.ToUInt16(t.RTPTOG.Text) <= 3) this.RTPTOG = t.RTPTOG.Text; }
+                catch { }
+                if (t.DPSDEFAULT.Text.Length <= 128) this.DPSDEFAULT = t.DPSDEFAULT.Text;
+                try { if (Convert.ToInt32(t.DPSTIMER.Text) <= 255) this.DPSTIMER = t.DPSTIMER.Text; }
+                catch { }
+                DPSTIMER_TextChanged(null, null);
+                if (t.RTDEFAULT.Text.Length <= 64) this.RTDEFAULT = t.RTDEFAULT.Text;
+                try { if (Convert.ToInt32(t.RTTIMER.Text) <= 255) this.RTTIMER = t.RTTIMER.Text; }
+                catch { }
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+        }
+
+        /// <summary>
+        /// Edits the two ODA auto-repeat strings with polling paused. On OK each is taken, upper
+        /// case, only when Set_data would take it ("ddd,n,hhhhhhhhhhhh"); a refused one keeps the
+        /// old value. Cancelling keeps both.
+        /// </summary>
+        private void oDAToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ODA t = new ODA();
+            string[] oda = new string[2];
+            int i, pos;
+
+            t.Location = new Point(Location.X + 100, Location.Y + 50);
+            t.toolTip1.Active = toolTip1.Active;
+            timer1.Enabled = false;
+
+            t.ODA1.Text = this.ODA1;
+            t.ODA2.Text = this.ODA2;
+            t.ShowDialog();
+            if (t.DialogResult == DialogResult.OK)
+            {
+                oda[0] = t.ODA1.Text.ToUpper();
+                oda[1] = t.ODA2.Text.ToUpper();
+                for (i = 0; i < 2; i++)
+                {
+                    try
+                    {
+                        if ((Convert.ToInt32(oda[i].Substring(0, 3)) <= 999) && (oda[i][3] == ',') && ((char.IsDigit(oda[i][4]) && (oda[i][4] != '0'))) && (oda[i][5] == ','))
+                        {
+                            for (pos = 6; pos < 6 + 6 * 2; pos++)
+                            {
+                                if (((oda[i][pos] >= 'A') && (oda[i][pos] <= 'F')) || char.IsDigit(oda[i][pos])) { }
+                                else { oda[i] = null; break; }
+                            }
+                            if (oda[i] != null)
+                            {
+                                if (i == 0) this.ODA1 = oda[i];
+                                else this.ODA2 = oda[i];
+                            }
+                        }
+                    }
+                    catch { }
+                }
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.TopMost = true;
+            this.Focus();
+            this.BringToFront();
+            this.TopMost = false;
+        }
+
+        /// <summary>
+        /// Opens the DST table with polling paused. The form saves DST.csv itself on OK; only the
+        /// "Update Encoder on Next Write" flag is copied in and, on OK, back.
+        /// </summary>
+        private void daylightSavingToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DST t = new DST();
+
+            t.Location = new Point(Location.X + 50, Location.Y + 25);
+            timer1.Enabled = false;
+
+            t.Include.Checked = DST_include;
+            if (t.ShowDialog() == DialogResult.OK)
+            {
+                DST_include = t.Include.Checked;
+            }
+
+            this.BringToFront();
+            this.Activate();
+            timer1.Enabled = true;
+            this.Refresh();
+        }
+
+        /// <summary>
+        /// Shows the debug column (Debug_textbox and its Clear button, right of everything else)
+        /// by widening the form, or hides it by narrowing the form again.
+        /// </summary>
+        private void debugToolStripMenuItem_CheckedChanged(object sender, EventArgs e)
+        {
+            if (debugToolStripMenuItem.Checked)
+            {
+                this.Width = form1width_max;
+            }
+            else
+            {
+                this.Width = form1width_min;
+            }
+        }
+
+        /// <summary>
+        /// The "Clear Debug" button: empties the debug box.
+        /// </summary>
+        private void button1_Click(object sender, EventArgs e)
+        {
+            Debug_textbox.Text = "";
+        }
+
+        /// <summary>
+        /// Keeps the newest traffic in view by moving the caret to the end of the debug box.
+        /// </summary>
+        private void Debug_textbox_TextChanged(object sender, EventArgs e)
+        {
+            Debug_textbox.SelectionStart = Debug_textbox.Text.Length;
+            Debug_textbox.ScrollToCaret();
+        }
+
+        /// <summary>
+        /// The item stays hidden and no update protocol exists, so nothing is done.
+        /// </summary>
+        private void updateFirmwareToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void UpdateFirmwaretimer_Tick(object sender, EventArgs e)
+        {
+
+        }
+
+        /// <summary>
+        /// Returns event i of schedule.csv, counted from 1, as
+        /// "SCHEDULE&lt;i&gt;=time,duration,date,weekday,text\r". Returns null past the last event,
+        /// when the file is missing or its header is not the scheduler's, and for a line that
+        /// Scheduler_Load could not read. Never throws.
+        /// </summary>
+        private string Schedule_Read_from_CSV(int i)
+        {
+            string line = null;
+            string result;
+            int n;
+
+            try
+            {
+                if (i < 1) return null;
+                using (StreamReader r = new StreamReader("schedule.csv"))
+                {
+                    if (r.ReadLine() != "Time,Duration,Date,Weekday,Text,") return null;
+                    for (n = 1; n <= i; n++)
+                    {
+                        line = r.ReadLine();
+                        if (line == null) return null;
+                    }
+                }
+
+                // As Scheduler_Load reads it: the first four fields end at the next comma, and
+                // the text runs up to the last comma, so it may hold commas itself.
+                result = "SCHEDULE" + i.ToString() + "=";
+                for (n = 0; n < 4; n++)
+                {
+                    result += line.Substring(0, line.IndexOf(',')) + ",";
+                    line = line.Substring(line.IndexOf(',') + 1);
+                }
+                return result + line.Substring(0, line.LastIndexOf(',')) + "\r";
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Rewrites schedule.csv, in the form the Scheduler saves, from the "SCHEDULE&lt;n&gt;=row"
+        /// lines of a SCHEDULE? reply, in their order. The closing "SCHEDULE=0|1" line and other
+        /// lines are skipped (Set_data takes the enable flag from the ?? reply). A reply without
+        /// rows leaves the file alone. Never throws.
+        /// </summary>
+        private void Schedule_Write_to_CSV(string reply)
+        {
+            List<string> rows = new List<string>();
+            string line;
+            int pos, n;
+
+            try
+            {
+                StringReader r = new StringReader(reply.Replace("\0", ""));
+                while ((line = r.ReadLine()) != null)
+                {
+                    pos = line.IndexOf('=');
+                    if (line.StartsWith("SCHEDULE") && (pos > 8))
+                    {
+                        for (n = 8; n < pos; n++)
+                        {
+                            if (!char.IsDigit(line[n])) break;
+                        }
+                        if (n == pos) rows.Add(line.Substring(pos + 1) + ",");
+                    }
+                }
+                if (rows.Count == 0) return;
+
+                using (StreamWriter w = new StreamWriter("schedule.csv"))
+                {
+                    w.WriteLine("Time,Duration,Date,Weekday,Text,");
+                    foreach (string row in rows)
+                    {
+                        w.WriteLine(row);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Returns row i of DST.csv, counted from 1, as "DST=start,end\r". Returns null past the
+        /// last row, when the file is missing or its header is not "Start,End,", and for a row
+        /// that DST_Load would not show (an end month of "00" ends the table there). Never throws.
+        /// </summary>
+        private string DST_Read_from_CSV(int i)
+        {
+            string line = null;
+            string start;
+            int n;
+
+            try
+            {
+                if (i < 1) return null;
+                using (StreamReader r = new StreamReader("DST.csv"))
+                {
+                    if (r.ReadLine() != "Start,End,") return null;
+                    for (n = 1; n <= i; n++)
+                    {
+                        line = r.ReadLine();
+                        if (line == null) return null;
+                    }
+                }
+
+                if ((line[9] == '0') && (line[10] == '0')) return null;
+                start = line.Substring(0, line.IndexOf(','));
+                line = line.Substring(line.IndexOf(',') + 1);
+                return "DST=" + start + "," + line.Substring(0, line.IndexOf(',')) + "\r";
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Rewrites DST.csv, in the form the DST dialog saves, from the "DST=mm/dd/yy,mm/dd/yy"
+        /// lines of a DST? reply, at most 10 (the dialog's rows). Other lines are skipped, and a
+        /// reply without rows leaves the file alone. Never throws.
+        /// </summary>
+        private void DST_Write_to_CSV(string reply)
+        {
+            List<string> rows = new List<string>();
+            string line;
+
+            try
+            {
+                StringReader r = new StringReader(reply.Replace("\0", ""));
+                while (((line = r.ReadLine()) != null) && (rows.Count < 10))
+                {
+                    if (line.StartsWith("DST=") && (line.Length == 4 + 17) && (line[4 + 8] == ','))
+                    {
+                        rows.Add(line.Substring(4) + ",");
+                    }
+                }
+                if (rows.Count == 0) return;
+
+                using (StreamWriter w = new StreamWriter("DST.csv"))
+                {
+                    w.WriteLine("Start,End,");
+                    foreach (string row in rows)
+                    {
+                        w.WriteLine(row);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
         }
     }
 }

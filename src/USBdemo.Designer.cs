@@ -867,6 +867,52 @@ namespace WindowsApplication3
             }
         }
 
+        /// <summary>
+        /// The 703 and 720 offer Parse 0, 1 and 8 (index 2 is sent as 8); the 730 offers 0 to 9,
+        /// index equal to value. Only the block item's text holds an '8', which shows TickMarks.
+        /// </summary>
+        private void Set_Parse()
+        {
+            string s1 = null;
+
+            if (Booting == 0)
+            {
+                if (Parse.SelectedIndex < 0)
+                {
+                    Parse.SelectedIndex = 0;
+                }
+                s1 = Parse.SelectedItem.ToString();
+            }
+
+            Parse.Items.Clear();
+            Parse.Items.Add("0 - Auto");
+            Parse.Items.Add("1 - Single");
+            if (Device730ToolStripMenuItem.Checked == true)
+            {
+                Parse.Items.Add("2");
+                Parse.Items.Add("3");
+                Parse.Items.Add("4");
+                Parse.Items.Add("5");
+                Parse.Items.Add("6");
+                Parse.Items.Add("7");
+            }
+            Parse.Items.Add("8 - Block");
+            if (Device730ToolStripMenuItem.Checked == true)
+            {
+                Parse.Items.Add("9 - Auto, Pause");
+            }
+
+            if (Booting == 0)
+            {
+                Parse.SelectedIndex = Parse.Items.IndexOf(s1);
+            }
+
+            if (Parse.SelectedIndex < 0)
+            {
+                Parse.SelectedIndex = 0;
+            }
+        }
+
         private void Set_ToolTip()
         {
             string s1 = "";
