@@ -893,8 +893,9 @@ namespace WindowsApplication3
                     Thread.Sleep(50);
                     Thread.Sleep(50);
                     // Leftover echo is read and thrown away so it does not get mixed into later
-                    // replies.
-                    if (!oneway_link) temps = serialPort1.ReadExisting();
+                    // replies. Mono's ReadExisting throws TimeoutException when nothing is
+                    // waiting (an encoder set to no echo), so each read here checks BytesToRead.
+                    if (!oneway_link && serialPort1.BytesToRead > 0) temps = serialPort1.ReadExisting();
 
                     // NOW RDS
                     for (counter = -1; counter < send_end; counter++)
@@ -918,7 +919,7 @@ namespace WindowsApplication3
                                 {
                                     string extra_temps = "";
                                     Thread.Sleep(100);
-                                    extra_temps = serialPort1.ReadExisting();
+                                    if (serialPort1.BytesToRead > 0) extra_temps = serialPort1.ReadExisting();
                                     Debug_textbox.Text += extra_temps;
                                     // On serial, RDS level is only checked on a two-way link with
                                     // echo index other than 2. In those cases a missing "OK"
@@ -931,7 +932,7 @@ namespace WindowsApplication3
                                 }
                                 // The echo is drained after each command so it does not pile up in
                                 // the receive buffer.
-                                Debug_textbox.Text += serialPort1.ReadExisting();
+                                if (serialPort1.BytesToRead > 0) Debug_textbox.Text += serialPort1.ReadExisting();
                             }
                         }
 
@@ -1037,7 +1038,7 @@ namespace WindowsApplication3
                         Thread.Sleep(200);
                         serialPort1.Write("REV\r");
                         Thread.Sleep(200);
-                        if (serialPort1.ReadExisting().Length == 0)
+                        if (serialPort1.BytesToRead == 0)
                             toolStripStatusLabel1.Text = "RS-232 Timed out - Unplugged?";
                         else
                             toolStripStatusLabel1.Text = "RS-232 Error - Baudrate Set Wrong?";

@@ -49,21 +49,21 @@ namespace WindowsApplication3
                     DPS.Text = ""; //clear DPS field to see when it's loaded
                     Radiotext.Text = ""; //clear radiotext field to see when it's loaded
                     // The 703 block is one flat record read by a running index j, so the order of
-                    // the reads below must match the record layout exactly; inserting or skipping
-                    // a j++ shifts every later field.
+                    // the reads below must match the record layout exactly (the order WRITE
+                    // stores it in); inserting or skipping a j++ shifts every later field.
                     usb_int.Add(0, 0, 35); //fill byte array "stuff" with the 34 bytes from the unit
                     //fill all the form's fields with the received data:
                     j = 0;
                     // A stored parse value of 8 is shown as list entry 2; any other value is used
                     // directly as the list index.
                     if (usb_int.stuff[j] == 8) Parse.SelectedIndex = 2; else Parse.SelectedIndex = usb_int.stuff[j]; j++;
-                    if (usb_int.stuff[j++] > 0) rBDSUSAMexCandaToolStripMenuItem_Click(null, null);//this sets the checbox
-                    else rDSEuropeToolStripMenuItem_Click(null, null);
+                    // This byte is skipped and not shown anywhere.
+                    j++;
                     // The unit stores this index one higher than the list, so a stored 1 selects
                     // entry 0 and a stored 0 would give -1.
                     DPSS.SelectedIndex = usb_int.stuff[j++] - 1; //for some reason it's stored + 1
-                    // This byte is skipped and not shown anywhere.
-                    j++;
+                    if (usb_int.stuff[j++] > 0) rBDSUSAMexCandaToolStripMenuItem_Click(null, null);//this sets the checbox
+                    else rDSEuropeToolStripMenuItem_Click(null, null);
                     // The PI code is two bytes, high byte first: bytes 0x12 and 0xAB give 0x12AB,
                     // shown as "12AB".
                     i = usb_int.stuff[j++] << 8; //MSB
@@ -75,10 +75,10 @@ namespace WindowsApplication3
                     try { PTY.SelectedIndex = usb_int.stuff[j]; }
                     catch { PTY.SelectedIndex = 0; }//failsafe for if unit has PTY=99
                     j++;
-                    StereoToolStripMenuItem.Checked = System.Convert.ToBoolean(usb_int.stuff[j++]);
-                    MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
                     MusicToolStripMenuItem.Checked = System.Convert.ToBoolean(usb_int.stuff[j++]);
                     TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
+                    StereoToolStripMenuItem.Checked = System.Convert.ToBoolean(usb_int.stuff[j++]);
+                    MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
                     // All alternative frequencies are cleared first, so only the ones the unit
                     // reports stay checked.
                     for (i = 0; i < AF.Items.Count; i++)//first clear them all
@@ -871,7 +871,7 @@ namespace WindowsApplication3
                             System.Threading.Thread.Sleep(200);
                             serialPort1.Write("REV\r");
                             System.Threading.Thread.Sleep(200);
-                            if (serialPort1.ReadExisting().Length == 0)
+                            if (serialPort1.BytesToRead == 0)
                                 toolStripStatusLabel1.Text = "RS-232 Timed out - Unplugged?";
                             else
                                 toolStripStatusLabel1.Text = "RS-232 Error - Baudrate Set Wrong?";

@@ -219,7 +219,9 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    Parse.SelectedIndex = (int)Convert.ToByte(get);
+                                    // The 703 and 720 list block (8) as entry 2, as their USB READ does.
+                                    if ((get == "8") && !Device730ToolStripMenuItem.Checked) Parse.SelectedIndex = 2;
+                                    else Parse.SelectedIndex = (int)Convert.ToByte(get);
                                 }
                                 catch (Exception) { }
                                 break;
