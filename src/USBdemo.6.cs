@@ -267,7 +267,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             }
             if (this.Call.Text == "KUT")
             {
-                this.PI.Text = "9985";
+                this.PI.Text = "9995";
                 return;
             }
             if (this.Call.Text == "KVI")
@@ -278,6 +278,11 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             if (this.Call.Text == "KWG")
             {
                 this.PI.Text = "9968";
+                return;
+            }
+            if (this.Call.Text == "KXL")
+            {
+                this.PI.Text = "9996";
                 return;
             }
             if (this.Call.Text == "KXO")
@@ -432,7 +437,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             }
             if (this.Call.Text == "WOR")
             {
-                this.PI.Text = "9985";
+                this.PI.Text = "9984";
                 return;
             }
             if (this.Call.Text == "WOW")
@@ -852,7 +857,10 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             {
                 TATIME.ReadOnly = true;
                 int x = Convert.ToInt32(TATIME.Text) - 1;
+                // TATIME_TextChanged takes the shown count as the duration; keep the configured one.
+                byte duration = TATIMEi;
                 TATIME.Text = x.ToString();
+                TATIMEi = duration;
                 // Ends the announcement when time runs out, when TATIMEi is 0, when TA is cleared,
                 // or when TP is not set. The field is then restored to the configured duration
                 // rather than left at the countdown value.

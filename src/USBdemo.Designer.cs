@@ -301,9 +301,9 @@ namespace WindowsApplication3
 
                         if (DPSS.SelectedIndex == 0)
                         {
-                            for (n = 0; n < PS.Text.Length; n++)
+                            for (n = 0; n < 8; n++)
                             {
-                                parse_buffer[n] = PS.Text[n];
+                                parse_buffer[n] = (n < PS.Text.Length) ? PS.Text[n] : ' ';
                             }
                         }
 
