@@ -560,6 +560,10 @@ namespace WindowsApplication3
                 return;
             }
 
+            // A click on the current cell starts editing it before CellClick is raised (Mono). The
+            // edit is cancelled, or ending it later would write its old text over the dialog's.
+            dataGridView1.CancelEdit();
+
             Scheduler_add s_a = new Scheduler_add();
 
             // The dialog starts at the current date and time. Whatever the row already holds

@@ -137,6 +137,8 @@ namespace WindowsApplication3
                 Close_network();
             }
             send_textBox.Clear();
+            // Under Mono the box loses the focus when Enter presses Send; the next line goes here.
+            send_textBox.Focus();
         }
 
         /// <summary>

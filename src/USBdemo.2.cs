@@ -97,7 +97,7 @@ namespace WindowsApplication3
         /// Outer form sizes at 96 DPI: without/with the debug column, without/with the
         /// 730-only rows.
         /// </summary>
-        public int form1width_min = 585;
+        public int form1width_min = 578;
         public int form1width_max = 856;
         public int form1height_min = 356;
         public int form1height_max = 480;
