@@ -331,7 +331,7 @@ namespace WindowsApplication3
             }
             catch (SystemException)
             {
-                MessageBox.Show("Problem while saving DST.csv" + Convert.ToChar(10)); OK.DialogResult = DialogResult.Cancel;
+                MessageBox.Show("Problem while saving DST.csv" + Convert.ToChar(10)); DialogResult = DialogResult.Cancel;
             }
         }
     }

@@ -554,8 +554,9 @@ namespace WindowsApplication3
             int day = 0;
 
             // Duration and Text are edited in place. Clicking any other column opens the
-            // Scheduler_add dialog.
-            if (dataGridView1.CurrentCellAddress.X == 1 || dataGridView1.CurrentCellAddress.X == 4)
+            // Scheduler_add dialog for the current row; with no current cell (a header clicked
+            // after the dialog below cleared it) there is no row to fill.
+            if (dataGridView1.CurrentCellAddress.Y < 0 || dataGridView1.CurrentCellAddress.X == 1 || dataGridView1.CurrentCellAddress.X == 4)
             {
                 return;
             }

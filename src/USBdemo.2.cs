@@ -228,9 +228,12 @@ namespace WindowsApplication3
             //Test if this is the only copy in execution
             if (usb_interface.duplicate_found == 1)
             {
-                // Close does not return from this method, so loading carries on to the end while
-                // the form closes.
+                // Close does not return from this method, so loading ends here as well. No
+                // setting was loaded, so closing must not save the form's blank ones over them.
+                LoadingForm.Close();
+                this.FormClosing -= this.USBdemo_FormClosing;
                 this.Close();
+                return;
             }
             update_LoadingForm(1);
 
@@ -254,6 +257,7 @@ namespace WindowsApplication3
 
                     //Ignore and continue
                 }
+                this.FormClosing -= this.USBdemo_FormClosing;
                 this.Close();
                 return;
             }

@@ -371,6 +371,7 @@ namespace WindowsApplication3
                     usb_int.send_str("SAVE\r");
 
                     toolStripStatusLabel1.Text = "USB Send Complete!";
+                    send_success = true;
 
                 }
                 catch (System.SystemException)
@@ -429,6 +430,7 @@ namespace WindowsApplication3
                     }
                     catch
                     {
+                        tcp_client.Close();
                         MessageBox.Show("Unable to connect to " + ipaddresstring);
                         timer1.Enabled = true;
                         onair_timer.Enabled = true;
@@ -486,8 +488,9 @@ namespace WindowsApplication3
 
                             // This asks the user when no password is remembered or the stored one
                             // was rejected. If the reply contains "Wrong", the cleared password
-                            // and the exception end the send. The "Wrong Password" text is how the
-                            // catch knows not to show a second message.
+                            // and the exception end the send; a cancelled dialog ends it too. The
+                            // "Wrong Password" and "Password Cancelled" texts are how the catch
+                            // knows not to show a second message.
                             if (NETPASS_trythis.Length < 1)
                             {
                                 Password passwordform = new Password();
@@ -499,6 +502,7 @@ namespace WindowsApplication3
                                     Thread.Sleep(350);
                                     // SEE IF THERE'S A RESPONSE i.e. ERROR
                                 }
+                                else throw new System.SystemException("Password Cancelled");
                                 if (stream.DataAvailable) i = stream.Read(receive_buffer, 0, receive_buffer.Length);
                                 returndata = Encoding.ASCII.GetString(receive_buffer, 0, i);
                                 Debug_textbox.Text += returndata;
@@ -655,7 +659,7 @@ namespace WindowsApplication3
                     {
                         if (exception_noted.ToString().Contains("Not Connected"))
                             MessageBox.Show("It looks like the IP is good but the port was refused\nThings to try:\n-Ensure UECP is disabled for this port\n-IP and Port # are correct\n-TCP/UDP selection is correct for the selected port\n-TCP Password maybe be wrong");
-                        else if (!exception_noted.ToString().Contains("Wrong Password"))
+                        else if (!exception_noted.ToString().Contains("Wrong Password") && !exception_noted.ToString().Contains("Password Cancelled"))
                             MessageBox.Show("Error during TCP Read");
                         // Every error in the TCP path closes the connection, turns the controls
                         // back on and returns without reaching the shared completion code.
@@ -674,12 +678,12 @@ namespace WindowsApplication3
                 }
                 else
                 {
+                    UdpClient udpc_send = new UdpClient();
                     try
                     {
                         toolStripStatusLabel1.Text = "Looking for " + ipaddresstring + " (UDP)";
                         Refresh();
 
-                        UdpClient udpc_send = new UdpClient();
                         IPEndPoint ip_send = null;
 
                         try
@@ -804,11 +808,9 @@ namespace WindowsApplication3
                         udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
 
                         udpc_send.Close();
+                        send_success = true;
                     }
-                    catch (System.SystemException) { MessageBox.Show("Error while sending UDP"); }
-                    // send_success is set even after a UDP error, so the status reads "Transfer
-                    // Complete" once the error box is closed.
-                    send_success = true;
+                    catch (System.SystemException) { udpc_send.Close(); MessageBox.Show("Error while sending UDP"); }
                 }
 
             }
@@ -1024,11 +1026,11 @@ namespace WindowsApplication3
                     // The timeout is diagnosed by probing at 9600 baud. No reply points to an
                     // unplugged cable. Any reply means the configured baud rate is wrong. The
                     // original rate is put back afterwards.
+                    int currbaudrate = serialPort1.BaudRate;
                     try
                     {
                         toolStripStatusLabel1.Text = "Testing RS232";
                         if (serialPort1.IsOpen) serialPort1.Close();
-                        int currbaudrate = serialPort1.BaudRate;
                         serialPort1.BaudRate = 9600;
                         serialPort1.Open();
                         serialPort1.DiscardInBuffer();
@@ -1045,7 +1047,7 @@ namespace WindowsApplication3
                         serialPort1.Close();
                         serialPort1.BaudRate = currbaudrate;
                     }
-                    catch (System.Exception) { }
+                    catch (System.Exception) { serialPort1.BaudRate = currbaudrate; toolStripStatusLabel1.Text = "RS-232 Communication Error"; }
                 }
                 catch (System.UnauthorizedAccessException) { toolStripStatusLabel1.Text = "RS-232 Error - Port In Use"; }
                 catch (System.Exception) { toolStripStatusLabel1.Text = "RS-232 Communication Error"; MessageBox.Show("RS-232 Communication Error"); }

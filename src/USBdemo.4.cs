@@ -389,6 +389,7 @@ namespace WindowsApplication3
                         }
                         catch
                         {
+                            d.Close();
                             System.Windows.Forms.MessageBox.Show("Unable to connect to " + ip_port_str);
                             timer1.Enabled = true; //re-enable auto read timer1
                             onair_timer.Enabled = true;
@@ -451,14 +452,14 @@ namespace WindowsApplication3
                                 {
                                     Password NetPassForm = new Password();
                                     NetPassForm.password_field.Text = this.NETPASS_trythis;//show the old pass that failed
-                                    // If the dialog is cancelled nothing is sent, but the last
-                                    // buffer is still checked for "Wrong".
+                                    // A cancelled dialog ends the read, with no message.
                                     if (NetPassForm.ShowDialog() == DialogResult.OK)
                                     {
                                         this.NETPASS_trythis = NetPassForm.password_field.Text;
                                         stream.Write(System.Text.Encoding.ASCII.GetBytes(NETPASS_trythis + "\r"), 0, this.NETPASS_trythis.Length + 1);
                                         Thread.Sleep(350);
                                     }
+                                    else throw new System.SystemException("Password Cancelled");
 
                                     if (stream.DataAvailable)
                                     {                           // Incoming message may be larger than the buffer size.
@@ -530,8 +531,8 @@ namespace WindowsApplication3
                                     recv = "";
                                     delay = 0;
                                     // The schedule wait gives up after 50 silent polls of about 75
-                                    // ms. The buffer is written to CSV even when the SCHEDULE=
-                                    // marker never arrived.
+                                    // ms. The buffer is written to CSV only when the closing
+                                    // SCHEDULE= marker arrived, so a cut-short reply is dropped.
                                     while (!recv.Contains("SCHEDULE=") && (delay < 50))
                                     {
                                         Thread.Sleep(75);
@@ -545,7 +546,7 @@ namespace WindowsApplication3
                                         else delay++;
                                     }
                                     Debug_textbox.Text += recv;
-                                    Schedule_Write_to_CSV(recv);
+                                    if (recv.Contains("SCHEDULE=")) Schedule_Write_to_CSV(recv);
                                 }
                                 doneread = true;
                             }
@@ -558,7 +559,7 @@ namespace WindowsApplication3
                         {
                             if (x.ToString().Contains("Not Connected"))
                                 System.Windows.Forms.MessageBox.Show("It looks like the IP is good but the port was refused\nThings to try:\n-Ensure UECP is disabled for this port\n-IP and Port # is correct\n-TCP/UDP selection is correct for the selected port\n-TCP Password maybe be timing out. If so, wait a moment and try again\n");
-                            else if(!x.ToString().Contains("Wrong Password"))
+                            else if(!x.ToString().Contains("Wrong Password") && !x.ToString().Contains("Password Cancelled"))
                                 System.Windows.Forms.MessageBox.Show("Error during TCP Read:\n");
                             d.Close();
                             stream.Close();
@@ -584,8 +585,8 @@ namespace WindowsApplication3
                             if (System.Net.IPAddress.TryParse(IP_readwrite.Text, out x)) RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(IP_readwrite.Text), port);//IP entered
                             else RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(System.Net.Dns.GetHostEntry(IP_readwrite.Text).AddressList[0].ToString()), port);//hostname entered
                         }
-                        catch(FormatException) { System.Windows.Forms.MessageBox.Show("Invalid IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }
-                        catch (SystemException) { System.Windows.Forms.MessageBox.Show("Something is wrong with the IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }
+                        catch(FormatException) { udpClient.Close(); System.Windows.Forms.MessageBox.Show("Invalid IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }
+                        catch (SystemException) { udpClient.Close(); System.Windows.Forms.MessageBox.Show("Something is wrong with the IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }
                         Thread.Sleep(50);
                         // The query is sent twice with a short gap, since a single datagram can be
                         // lost.
@@ -643,8 +644,8 @@ namespace WindowsApplication3
                             if (schedule_include) //re-open and do a schedule transfer too
                             {
                                 // The schedule is fetched with a new client; the replies are still
-                                // read into the endpoint resolved above. Unlike the TCP path, this
-                                // text is shown in the debug box but not written to a CSV file.
+                                // read into the endpoint resolved above. As on TCP, a reply that
+                                // ends with the SCHEDULE= marker is written to the CSV file.
                                 UdpClient udpClient2 = new UdpClient();
                                 Thread.Sleep(200);
                                 recv = "";
@@ -664,6 +665,7 @@ namespace WindowsApplication3
                                     else delay++;
                                 }
                                 Debug_textbox.Text += recv;
+                                if (recv.Contains("SCHEDULE=")) Schedule_Write_to_CSV(recv);
                                 udpClient2.Close();
                             }
                             doneread = true;
@@ -769,9 +771,8 @@ namespace WindowsApplication3
                                 Thread.Sleep(50); //minimum 22ms is for 1 char to be transferred (at 9600bits, so this will wait a tad longer)
                                 if (serialPort1.BytesToRead > 0)
                                 {
-                                    // The bar is raised by 1 for each chunk with no cap, so a long
-                                    // reply could go past Maximum and throw.
-                                    this.toolStripProgressBar1.Value += 1;//show some progress
+                                    // The bar is raised by 1 for each chunk and stops at its Maximum.
+                                    if (this.toolStripProgressBar1.Value < this.toolStripProgressBar1.Maximum) this.toolStripProgressBar1.Value += 1;//show some progress
                                     this.Refresh();
                                     delay = 0;
                                     usb_response = usb_response + serialPort1.ReadExisting();
@@ -795,8 +796,8 @@ namespace WindowsApplication3
                                 Thread.Sleep(100);
                                 usb_response = "";
                                 int d = 0;
-                                // Only 5 silent polls of about 50 ms are allowed here, so a slow
-                                // schedule reply may be cut short and still be written to CSV.
+                                // Only 5 silent polls of about 50 ms are allowed here; a slow
+                                // schedule reply cut short before its SCHEDULE= marker is dropped.
                                 while (!usb_response.Contains("SCHEDULE=") && (d < 5))
                                 {
                                     Thread.Sleep(50);
@@ -809,7 +810,7 @@ namespace WindowsApplication3
                                     else d++;
                                 }
                                 Debug_textbox.Text += usb_response;
-                                Schedule_Write_to_CSV(usb_response);
+                                if (usb_response.Contains("SCHEDULE=")) Schedule_Write_to_CSV(usb_response);
                             }
                             if (DST_include)
                             {
@@ -854,14 +855,14 @@ namespace WindowsApplication3
                     }
                     catch (System.TimeoutException)
                     {
+                        int backup_serial_baudrate = serialPort1.BaudRate;
                         try
                         {
                             // On timeout the port is reopened at 9600 to decide which message to
                             // show: no reply means the cable is likely unplugged, any reply means
                             // the configured speed is wrong. The user's baud rate is then put
-                            // back.
+                            // back, also when the probe fails.
                             if (this.serialPort1.IsOpen) this.serialPort1.Close();//just to make sure bec deveice was checked
-                            int backup_serial_baudrate = serialPort1.BaudRate;
                             serialPort1.BaudRate = 9600;
                             serialPort1.Open();
                             serialPort1.DiscardInBuffer();
@@ -878,7 +879,7 @@ namespace WindowsApplication3
                             serialPort1.Close();
                             serialPort1.BaudRate = backup_serial_baudrate;
                         }
-                        catch (Exception) { }
+                        catch (Exception) { serialPort1.BaudRate = backup_serial_baudrate; toolStripStatusLabel1.Text = "RS-232 Communication Error"; }
                     }
                     catch (System.UnauthorizedAccessException)
                     {

@@ -425,6 +425,10 @@ namespace WindowsApplication3
 				}
 				catch(Exception)
 				{
+					MessageBox.Show("RS-232 Communication Error");
+					Read_button.Enabled = true;
+					Send_button.Enabled = true;
+					return;
 				}
 			}
 				else
@@ -449,60 +453,37 @@ namespace WindowsApplication3
 					}
 					catch
 					{
+						client.Close();
 						MessageBox.Show("Unable to connect to TCP server at "+IP_readwrite.Text+":"+port);
+						Read_button.Enabled = true;
+						Send_button.Enabled = true;
 						return;
 					}
 
 					stream = client.GetStream();
-					Thread.Sleep(250);
-					rcv_tot = 0;
-					// Reads only what has arrived after 250 ms. With no data, rcv_tot stays 0 and
-					// rcv_str is empty.
-					if(stream.DataAvailable)
-						rcv_tot = stream.Read(rcv_bytes,0,rcv_bytes.Length);
-					rcv_str = System.Text.Encoding.ASCII.GetString(rcv_bytes,0,rcv_tot);
-
-					if(rcv_str.Contains("PASSWORD:"))
+					try
 					{
-						toolStripStatusLabel1.Text = "Password Required";
-						this.Refresh();
-						Thread.Sleep(200);
-						// A remembered password is tried first. If it is rejected, it is cleared
-						// and a new connection is opened, so the dialog below can try again.
-						if(NETPASS_trythis.Length > 0)
-						{
-							// The byte count is the password length plus the carriage return. This
-							// matches the ASCII bytes only while the password is pure ASCII.
-							stream.Write(System.Text.Encoding.ASCII.GetBytes(NETPASS_trythis+"\r"),0,NETPASS_trythis.Length+1);
-							Thread.Sleep(350);
-							if(stream.DataAvailable)
-								rcv_tot = stream.Read(rcv_bytes,0,rcv_bytes.Length);
-							rcv_str = System.Text.Encoding.ASCII.GetString(rcv_bytes,0,rcv_tot);
-							Debug_textbox.Text += rcv_str;
-							if(rcv_str.Contains("Wrong"))
-							{
-								NETPASS_trythis = "";
-								stream.Close();
-								client.Close();
-								client = new TcpClient();
-								client.Connect(this.IP_readwrite.Text,port);
-								stream = client.GetStream();
-								Thread.Sleep(200);
-							}
-						}
-						if(NETPASS_trythis.Length < 1)
-						{
-							Password pass_dialog = new Password();
-							pass_dialog.password_field.Text = NETPASS_trythis;
+						Thread.Sleep(250);
+						rcv_tot = 0;
+						// Reads only what has arrived after 250 ms. With no data, rcv_tot stays 0 and
+						// rcv_str is empty.
+						if(stream.DataAvailable)
+							rcv_tot = stream.Read(rcv_bytes,0,rcv_bytes.Length);
+						rcv_str = System.Text.Encoding.ASCII.GetString(rcv_bytes,0,rcv_tot);
 
+						if(rcv_str.Contains("PASSWORD:"))
+						{
+							toolStripStatusLabel1.Text = "Password Required";
+							this.Refresh();
+							Thread.Sleep(200);
+							// A remembered password is tried first. If it is rejected, it is cleared
+							// and a new connection is opened, so the dialog below can try again.
+							if(NETPASS_trythis.Length > 0)
 							{
-								if(pass_dialog.ShowDialog() == DialogResult.OK)
-								{
-									NETPASS_trythis = pass_dialog.password_field.Text;
-									stream.Write(System.Text.Encoding.ASCII.GetBytes(NETPASS_trythis+"\r"),0,NETPASS_trythis.Length+1);
-									Thread.Sleep(350);
-								}
-
+								// The byte count is the password length plus the carriage return. This
+								// matches the ASCII bytes only while the password is pure ASCII.
+								stream.Write(System.Text.Encoding.ASCII.GetBytes(NETPASS_trythis+"\r"),0,NETPASS_trythis.Length+1);
+								Thread.Sleep(350);
 								if(stream.DataAvailable)
 									rcv_tot = stream.Read(rcv_bytes,0,rcv_bytes.Length);
 								rcv_str = System.Text.Encoding.ASCII.GetString(rcv_bytes,0,rcv_tot);
@@ -510,25 +491,67 @@ namespace WindowsApplication3
 								if(rcv_str.Contains("Wrong"))
 								{
 									NETPASS_trythis = "";
-									MessageBox.Show("Wrong Password");
-									// Throwing here ends the reset without sending INIT.
-									throw new SystemException("Wrong Password");
+									stream.Close();
+									client.Close();
+									client = new TcpClient();
+									client.Connect(this.IP_readwrite.Text,port);
+									stream = client.GetStream();
+									Thread.Sleep(200);
 								}
 							}
-						}
-				 	}
-					else
-						if(!client.Connected)
-						{
-							toolStripStatusLabel1.Text = "Not Connected";
-							throw new SystemException("Not Connected");
-						}
-					Thread.Sleep(100);
+							if(NETPASS_trythis.Length < 1)
+							{
+								Password pass_dialog = new Password();
+								pass_dialog.password_field.Text = NETPASS_trythis;
 
-					// The leading carriage return ends any pending input before INIT.
-					ToWorkaround = System.Text.Encoding.ASCII.GetBytes("\rINIT\r");
-					stream.Write(ToWorkaround,0,ToWorkaround.Length);
-					toolStripStatusLabel1.Text = "Factory Defaults were sent";
+								{
+									if(pass_dialog.ShowDialog() == DialogResult.OK)
+									{
+										NETPASS_trythis = pass_dialog.password_field.Text;
+										stream.Write(System.Text.Encoding.ASCII.GetBytes(NETPASS_trythis+"\r"),0,NETPASS_trythis.Length+1);
+										Thread.Sleep(350);
+									}
+									else throw new SystemException("Password Cancelled");
+
+									if(stream.DataAvailable)
+										rcv_tot = stream.Read(rcv_bytes,0,rcv_bytes.Length);
+									rcv_str = System.Text.Encoding.ASCII.GetString(rcv_bytes,0,rcv_tot);
+									Debug_textbox.Text += rcv_str;
+									if(rcv_str.Contains("Wrong"))
+									{
+										NETPASS_trythis = "";
+										MessageBox.Show("Wrong Password");
+										// Throwing here ends the reset without sending INIT.
+										throw new SystemException("Wrong Password");
+									}
+								}
+							}
+					 	}
+						else
+							if(!client.Connected)
+							{
+								toolStripStatusLabel1.Text = "Not Connected";
+								throw new SystemException("Not Connected");
+							}
+						Thread.Sleep(100);
+
+						// The leading carriage return ends any pending input before INIT.
+						ToWorkaround = System.Text.Encoding.ASCII.GetBytes("\rINIT\r");
+						stream.Write(ToWorkaround,0,ToWorkaround.Length);
+						toolStripStatusLabel1.Text = "Factory Defaults were sent";
+					}
+					catch(SystemException x)
+					{
+						// The connection is closed and the reset ends here, with nothing read back. A
+						// wrong password has had its message already, and a cancelled dialog needs none.
+						if(x.Message != "Wrong Password" && x.Message != "Password Cancelled")
+							MessageBox.Show("Error during TCP Factory Defaults");
+						stream.Close();
+						client.Close();
+						Read_button.Enabled = true;
+						Send_button.Enabled = true;
+						return;
+					}
 					
 					Thread.Sleep(100);
 
@@ -545,11 +568,22 @@ namespace WindowsApplication3
 				{ //udp here
 					UdpClient udpClient = new UdpClient();
 
-					ToWorkaround = System.Text.Encoding.ASCII.GetBytes(" \r"); //dummy to clear buffer
-					udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
-					Thread.Sleep(250);
-					ToWorkaround = System.Text.Encoding.ASCII.GetBytes("INIT\r");
-					udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
+					try
+					{
+						ToWorkaround = System.Text.Encoding.ASCII.GetBytes(" \r"); //dummy to clear buffer
+						udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
+						Thread.Sleep(250);
+						ToWorkaround = System.Text.Encoding.ASCII.GetBytes("INIT\r");
+						udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
+					}
+					catch(SystemException)
+					{
+						udpClient.Close();
+						MessageBox.Show("Error while sending UDP");
+						Read_button.Enabled = true;
+						Send_button.Enabled = true;
+						return;
+					}
 
 					udpClient.Close();
 				}

@@ -1049,33 +1049,35 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                     {
                         write_to.FileName += ".rds";
                     }
-                    System.IO.StreamWriter file1 = new System.IO.StreamWriter(write_to.FileName);
-                    if (HelpToolStripMenuItem1.Checked)
+                    using (System.IO.StreamWriter file1 = new System.IO.StreamWriter(write_to.FileName))
                     {
-                        file1.WriteLine("HELP=1");
+                        if (HelpToolStripMenuItem1.Checked)
+                        {
+                            file1.WriteLine("HELP=1");
+                        }
+                        else
+                        {
+                            file1.WriteLine("HELP=0");
+                        }
+                        string command_line;
+                        for (int i = 1; i < 99; i++)
+                        {
+                           command_line = Get_send_string(i).Trim();
+                           // Strings of three characters or fewer are treated as empty commands and
+                           // left out.
+                           if (command_line.Length > 3)
+                           {
+                               file1.WriteLine(command_line);
+                           }
+                        }
+                        file1.Close();
                     }
-                    else
-                    {
-                        file1.WriteLine("HELP=0");
-                    }
-                    string command_line;
-                    for (int i = 1; i < 99; i++)
-                    {
-                       command_line = Get_send_string(i).Trim();
-                       // Strings of three characters or fewer are treated as empty commands and
-                       // left out.
-                       if (command_line.Length > 3)
-                       {
-                           file1.WriteLine(command_line);
-                       }
-                    }
-                    file1.Close();
                 }
             }
             catch(Exception)
             {
-                // Any failure, including the write, reaches this message. The writer is not closed
-                // on that path.
+                // Any failure, including the write, reaches this message, and the writer is
+                // closed on that path too.
                 MessageBox.Show("Error Saving to File.");
             }
         }
@@ -1107,6 +1109,8 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             }
             catch (Exception)
             {
+                timer1.Enabled = true;
+                onair_timer.Enabled = true;
                 MessageBox.Show("Error Loading File.");
             }
         }
@@ -1137,6 +1141,8 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             }
             catch (Exception)
             {
+                timer1.Enabled = true;
+                onair_timer.Enabled = true;
                 MessageBox.Show("Error Loading File.");
             }
         }
@@ -1167,7 +1173,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             {
                 // A cached revision that does not start with a number of 9.9 or less is discarded,
                 // so it gets queried again.
-                if(Convert.ToDouble(firmware_REV.Substring(0, 3)) > 9.9)
+                if(Convert.ToDouble(firmware_REV.Substring(0, 3), System.Globalization.CultureInfo.InvariantCulture) > 9.9)
                 {
                     firmware_REV = "";
                 }
@@ -1219,6 +1225,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
 
                             }
                         }
+                        if (firmware_REV.Length < 3) firmware_REV = "Unknown";
                     }
                     else if ((rS232ToolStripMenuItem720.Checked | rS232ToolStripMenuItem730.Checked) && serial_set)
                     {
@@ -1312,6 +1319,8 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                         // Keeps the text after '='. With no '=' present, IndexOf returns -1 and
                         // the whole reply is kept.
                         firmware_REV = rbuffer.Substring(rbuffer.IndexOf('=') + 1).Trim();
+                        stream.Close();
+                        client.Close();
                     }
                     else if (port3UDPToolStripMenuItem.Checked)
                     {
@@ -1346,6 +1355,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                             }
                         }
                         firmware_REV = rbuffer.Substring(rbuffer.IndexOf('=') + 1).Trim();
+                        client.Close();
                     }
                     else
                     {

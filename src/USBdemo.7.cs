@@ -224,6 +224,7 @@ namespace WindowsApplication3
             Set_730_menus();
             Device730ToolStripMenuItem.Checked = true;
             uSBToolStripMenuItem730.Checked = true;
+            Application.UserAppDataRegistry.SetValue("Device", 2);
             timer1_Tick(null, null);
         }
 
@@ -302,6 +303,14 @@ namespace WindowsApplication3
                     Set_720_menus();
                 }
                 else
+                if (old_ethernetToolStripMenuItem730)
+                {
+                    // The Ethernet handlers also turn Send/Read, firmware update and the IP
+                    // fields back on, which Set_730_menus leaves off.
+                    if (old_port1TCPToolStripMenuItem) port1TCPToolStripMenuItem_Click(null, null);
+                    else port3UDPToolStripMenuItem_Click(null, null);
+                }
+                else
                 {
                     Set_730_menus();
                 }
@@ -347,6 +356,14 @@ namespace WindowsApplication3
                 if (old_Device720ToolStripMenuItem)
                 {
                     Set_720_menus();
+                }
+                else
+                if (old_ethernetToolStripMenuItem730)
+                {
+                    // The Ethernet handlers also turn Send/Read, firmware update and the IP
+                    // fields back on, which Set_730_menus leaves off.
+                    if (old_port1TCPToolStripMenuItem) port1TCPToolStripMenuItem_Click(null, null);
+                    else port3UDPToolStripMenuItem_Click(null, null);
                 }
                 else
                 {
@@ -543,6 +560,7 @@ namespace WindowsApplication3
             }
             else
             {
+                f.Dispose();
                 success = false;
             }
             // Briefly setting TopMost forces the main form in front after the modal dialog closes,

@@ -506,9 +506,9 @@ namespace WindowsApplication3
                             }
                         case "DynDNS=":
                             {
-                                // Only a first character from '0' to '3' is meant to be taken as
-                                // the mode number.
-                                if (((byte)get[0] - (byte)'0') <= 3)
+                                // Only a first character from '0' to '3' is taken as the mode
+                                // number; an empty value is skipped.
+                                if ((get.Length > 0) && (get[0] >= '0') && (get[0] <= '3'))
                                     DynDNS_mode = (byte)get[0] - (byte)'0';
                                 break;
                             }
@@ -627,7 +627,7 @@ namespace WindowsApplication3
                             {
                                 // The first three characters must read as a number no greater than
                                 // 9.9, such as "3.4". The whole text is then kept.
-                                try { if (Convert.ToDouble(get.Substring(0, 3)) <= 9.9) firmware_REV = get; }
+                                try { if (Convert.ToDouble(get.Substring(0, 3), System.Globalization.CultureInfo.InvariantCulture) <= 9.9) firmware_REV = get; }
                                 catch { }
                                 break;
                             }
@@ -1285,6 +1285,7 @@ namespace WindowsApplication3
             }
             // The timer is turned back on whether or not setup succeeded.
             timer1.Enabled = true;
+            t.Dispose();
             // TopMost is set briefly and then cleared to pull the form back in front of other
             // windows without leaving it always on top.
             this.TopMost = true;

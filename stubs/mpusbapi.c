@@ -11,6 +11,7 @@
  *   730:      01 text... feeds the text device of device.c; 00 answers up to 64 bytes
  *             of its pending output; 31 answers 'N'.
  * The reply to a packet is decided when it is written and handed out by the next read.
+ * A pipe opened for a model that is not attached fails every write, as a driver does.
  * State is per model, not per handle. RDS_USB_MODELS (e.g. "720 730"; default
  * "703 720 730") names the attached models.
  */
@@ -173,10 +174,11 @@ EXPORT uint32_t _MPUSBWrite(void *handle, void *data, uint32_t len, uint32_t *wr
     struct handle *h = handle;
     pthread_mutex_lock(&lock);
     if (!ready) setup();
-    if (h && h->model != NONE) packet(h->model, data, len);
+    int ok = h && h->model != NONE;             /* a pipe to nothing: the write fails */
+    if (ok) packet(h->model, data, len);
     pthread_mutex_unlock(&lock);
-    if (written) *written = len;
-    return 1;
+    if (written) *written = ok ? len : 0;
+    return ok;
 }
 
 EXPORT uint32_t _MPUSBRead(void *handle, void *data, uint32_t len, uint32_t *got, uint32_t ms)

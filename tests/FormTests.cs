@@ -539,6 +539,13 @@ namespace WindowsApplication3.Tests
                     Ui.On(answer);
                     Reach.Call(form, "AboutToolStripMenuItem_Click");
                     Assert.Equal(new[] { "Model 730 RDS Encoder", "Firmware Version: 3.10", "Software Version: 1.0" }, shown);
+
+                    // A READ on a PC that writes decimals with a comma keeps the dotted revision.
+                    System.Globalization.CultureInfo was = System.Threading.Thread.CurrentThread.CurrentCulture;
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    try { Reach.Call(form, "Set_data", "REV=3.10\r\n"); }
+                    finally { System.Threading.Thread.CurrentThread.CurrentCulture = was; }
+                    Assert.Equal("3.10", Reach.Get<string>(form, "firmware_REV"));
                 }
                 Assert.Empty(Ui.Messages);
             });

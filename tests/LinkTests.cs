@@ -81,11 +81,40 @@ namespace WindowsApplication3.Tests
                 });
         }
 
+        /// <summary>
+        /// The USB driver failing every transfer (a unit unplugged after it was found): a reply
+        /// that is waited for ends empty after the reads that bring nothing.
+        /// </summary>
+        [Fact]
+        public void UsbUnitUnplugged()
+        {
+            usb_api.usb_interface usb = new usb_api.usb_interface();
+            Reach.Set(usb, "Connected_VID", "vid_04d8&pid_0000");
+            System.Threading.Tasks.Task<string> reply = System.Threading.Tasks.Task.Run(() => usb.get_str("??\r", "RDS LEVEL="));
+            Assert.True(reply.Wait(10000), "the read did not end");
+            Assert.Equal("", reply.Result);
+        }
+
+        /// <summary>
+        /// Then the RS-232 dialogs of the 720 and the 730, cancelled: the TCP link is back whole.
+        /// </summary>
         [Fact]
         public void Tcp730()
         {
             using (Device device = App.Device())
-                Ui.Run(() => Session(StartNet(device, "PORT1", device.Tcp, "port1TCPToolStripMenuItem_Click"), 730));
+                Ui.Run(() =>
+                {
+                    USBdemo form = StartNet(device, "PORT1", device.Tcp, "port1TCPToolStripMenuItem_Click");
+                    Session(form, 730);
+                    foreach (string menu in new[] { "rS232ToolStripMenuItem720_Click", "rS232ToolStripMenuItem730_Click" })
+                    {
+                        Reach.Call(form, menu);
+                        Assert.True(Reach.Get<ToolStripMenuItem>(form, "port1TCPToolStripMenuItem").Checked, menu);
+                        Assert.True(Reach.Get<Button>(form, "Send_button").Enabled, menu);
+                        Assert.True(Reach.Get<Button>(form, "Read_button").Enabled, menu);
+                        Assert.True(Reach.Get<TextBox>(form, "IP_readwrite").Visible, menu);
+                    }
+                });
         }
 
         [Fact]
@@ -97,7 +126,8 @@ namespace WindowsApplication3.Tests
 
         /// <summary>
         /// The TCP password prompt: a wrong password is refused; the right one lets WRITE through
-        /// and the READ after it is not asked again.
+        /// and the READ after it is not asked again. Factory Defaults asked for it ends when the
+        /// dialog is cancelled or the password is wrong, and the encoder keeps its settings.
         /// </summary>
         [Fact]
         public void TcpPassword()
@@ -116,6 +146,21 @@ namespace WindowsApplication3.Tests
                     Ui.On<Password>(p => { asked++; p.password_field.Text = "secret"; p.DialogResult = DialogResult.OK; });
                     RoundTrip(form, 730, null);
                     Assert.Equal(2, asked);
+
+                    // As on the next start: no password remembered.
+                    Reach.Set(form, "NETPASS_trythis", "");
+                    Ui.Messages.Clear();
+                    Ui.MessageAnswer = DialogResult.Yes;
+                    Do(form, "DoInit");
+                    Assert.Equal(2, Ui.Messages.Count);
+                    Ui.On<Password>(p => { p.password_field.Text = "guess"; p.DialogResult = DialogResult.OK; });
+                    Do(form, "DoInit");
+                    Assert.Contains("Wrong Password", Ui.Messages);
+                    Assert.True(Reach.Get<Button>(form, "Send_button").Enabled);
+                    Ui.MessageAnswer = DialogResult.No;
+                    Ui.On<Password>(p => { p.password_field.Text = "secret"; p.DialogResult = DialogResult.OK; });
+                    Do(form, "Read_Click");
+                    Check(form, 730);
                 });
         }
 
@@ -157,7 +202,7 @@ namespace WindowsApplication3.Tests
         {
             Fill(form, model, true);
             Do(form, "Send_Click");
-            Assert.Contains("Complete", App.Status(form));
+            Assert.Equal("Transfer Complete", App.Status(form));
             Fill(form, model, false);
             if (change != null) change();
             Do(form, "Read_Click");

@@ -18,6 +18,37 @@ namespace WindowsApplication3.Tests
             });
         }
 
+        /// <summary>
+        /// A copy that cannot set up its driver file closes and starts nothing, and leaves the
+        /// saved settings as they were.
+        /// </summary>
+        [Fact]
+        public void CopyWithoutItsDriverFileStopsLoading()
+        {
+            Ui.Run(() =>
+            {
+                App.ClearSettings();
+                usb_api.usb_interface.duplicate_found = 1;
+                try
+                {
+                    USBdemo form = new USBdemo();
+                    form.Show();
+                    Ui.Pump(1000);
+                    Assert.False(Reach.Get<Timer>(form, "timer1").Enabled);
+                    Assert.False(Reach.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy);
+                }
+                finally { usb_api.usb_interface.duplicate_found = 0; }
+
+                USBdemo saved = App.Start();
+                Reach.Get<TextBox>(saved, "PS").Text = "KEEP";
+                saved.Close();
+                usb_api.usb_interface.duplicate_found = 1;
+                try { new USBdemo().Show(); }
+                finally { usb_api.usb_interface.duplicate_found = 0; }
+                Assert.Equal("KEEP", Reach.Text(App.Start(false), "PS"));
+            });
+        }
+
         [Fact]
         public void SettingsSavedOnCloseComeBackOnTheNextStart()
         {

@@ -164,12 +164,16 @@ namespace WindowsApplication3.Tests
                 DynDns(form, 0, "", "");
                 Read(form);
                 Assert.Equal(new object[] { 2, "station.example.org", "studio" }, DynDns(form));
+
+                // A settings text with no mode, or one below '0', keeps the mode and the rest.
+                Reach.Call(form, "Set_data", "DynDNS=\r\nDynDNSHost=other.example.org\r\nDynDNS=/\r\n");
+                Assert.Equal(new object[] { 2, "other.example.org", "studio" }, DynDns(form));
                 Assert.Empty(Errors());
             });
         }
 
         [Fact]
-        public void SchedulerEventsAreSavedSentAndReadBackOnUsbTcpAndSerial()
+        public void SchedulerEventsAreSavedSentAndReadBackOnUsbTcpUdpAndSerial()
         {
             Ui.Run(() =>
             {
@@ -187,8 +191,9 @@ namespace WindowsApplication3.Tests
                             a.DialogResult = DialogResult.OK;
                         });
                         Click(grid, 0, 0);
-                        Type(grid, 1, 0, "30");
-                        Type(grid, 4, 0, "Morning, news");
+                        // A header clicked once the dialog has cleared the current cell (the grid
+                        // raises CellClick with row -1 for it) opens nothing: the next dialog is
+                        // for the click on row 1 below.
                         Nested<Scheduler_add>(a =>
                         {
                             a.dateTimePicker1.Value = new DateTime(2000, 1, 1, 18, 0, 5);
@@ -196,6 +201,9 @@ namespace WindowsApplication3.Tests
                             a.dateTimePicker2.Value = new DateTime(2025, 12, 24);
                             a.DialogResult = DialogResult.OK;
                         });
+                        Reach.Call(s, "dataGridView1_CellClick", grid, new DataGridViewCellEventArgs(0, -1));
+                        Type(grid, 1, 0, "30");
+                        Type(grid, 4, 0, "Morning, news");
                         Click(grid, 2, 1);
                         Type(grid, 1, 1, "5");
                         Type(grid, 4, 1, "Eve");
@@ -215,6 +223,11 @@ namespace WindowsApplication3.Tests
                         Tell(dev, "SCHEDULE0=0\rSCHEDULE1=12:00:00,010,00/00,S-----S,Noon\rSCHEDULE=1\r");
                         saved = "Time,Duration,Date,Weekday,Text,\n12:00:00,010,00/00,S-----S,Noon,\n";
                         ToTcp(form, dev);
+                        Read(form);
+                        Assert.Equal(saved, Csv("schedule.csv"));
+                        File.Delete("schedule.csv");
+                        Reach.Get<TextBox>(form, "PORT3").Text = dev.Udp;
+                        Reach.Call(form, "port3UDPToolStripMenuItem_Click");
                         Read(form);
                         Assert.Equal(saved, Csv("schedule.csv"));
                         File.Delete("schedule.csv");
@@ -453,8 +466,7 @@ namespace WindowsApplication3.Tests
         {
             Ui.Until(() => !Reach.Get<bool>(form, "busy"));
             Reach.Call(form, "Send_Click");
-            // The 730's USB path has its own status text.
-            Assert.Contains(App.Status(form), new[] { "Transfer Complete", "USB Send Complete!" });
+            Assert.Equal("Transfer Complete", App.Status(form));
         }
 
         static void Read(USBdemo form)

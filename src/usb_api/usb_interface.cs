@@ -416,6 +416,8 @@ namespace usb_api
                     eenie = 64;
                     SendData[MPUSB_COMMAND] = MPUSB_RECEIVE;
                     j = SendReceivePacket(SendData, 1, ReceiveData, &eenie);
+                    // A failed transfer brings no bytes, whatever length it left behind.
+                    if (j != 1) eenie = 0;
                     for (j = 0; j < eenie; j++)
                     {
                         str = str + (char)ReceiveData[j];
