@@ -13,8 +13,7 @@ namespace WindowsApplication3
 	public partial class USBdemo : System.Windows.Forms.Form
 	{
         /// <summary>
-        /// Builds every control and menu; timer1, timer2 and the serial read timeout share
-        /// timer1_reset.
+        /// Builds every control and menu.
         /// </summary>
         private void InitializeComponent()
         {
@@ -190,7 +189,7 @@ namespace WindowsApplication3
             // 
             this.DPS.Font = new System.Drawing.Font("Lucida Console", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.DPS.Location = new System.Drawing.Point(62, 59);
-            this.DPS.MaxLength = 128;
+            this.DPS.MaxLength = DPS_SIZE;
             this.DPS.Name = "DPS";
             this.DPS.Size = new System.Drawing.Size(455, 19);
             this.DPS.TabIndex = 5;
@@ -274,7 +273,7 @@ namespace WindowsApplication3
             this.PI.Location = new System.Drawing.Point(421, 29);
             this.PI.MaxLength = 4;
             this.PI.Name = "PI";
-            this.PI.Size = new System.Drawing.Size(41, SCHEDULER_CAPACITY);
+            this.PI.Size = new System.Drawing.Size(41, 20);
             this.PI.TabIndex = 3;
             this.PI.Text = "3D44";
             this.toolTip1.SetToolTip(this.PI, "Program Identification code. This must be a unique\r\n4 digit HEX number which iden" +
@@ -379,7 +378,7 @@ namespace WindowsApplication3
             // serialPort1
             // 
             this.serialPort1.BaudRate = 115200;
-            this.serialPort1.ReadTimeout = USBdemo.timer1_reset;
+            this.serialPort1.ReadTimeout = 1000;
             this.serialPort1.WriteTimeout = 2500;
             // 
             // menuStrip1
@@ -406,7 +405,7 @@ namespace WindowsApplication3
             this.reinitializeToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
-            this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, SCHEDULER_CAPACITY);
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
             this.fileToolStripMenuItem.Text = "File";
             // 
             // savetoFileToolStripMenuItem
@@ -445,7 +444,7 @@ namespace WindowsApplication3
             this.Device720ToolStripMenuItem,
             this.Device730ToolStripMenuItem});
             this.interfaceToolStripMenuItem.Name = "interfaceToolStripMenuItem";
-            this.interfaceToolStripMenuItem.Size = new System.Drawing.Size(51, SCHEDULER_CAPACITY);
+            this.interfaceToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
             this.interfaceToolStripMenuItem.Text = "Device";
             // 
             // Device703ToolStripMenuItem
@@ -541,7 +540,7 @@ namespace WindowsApplication3
             this.debugToolStripMenuItem,
             this.updateFirmwareToolStripMenuItem});
             this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
-            this.toolsToolStripMenuItem.Size = new System.Drawing.Size(44, SCHEDULER_CAPACITY);
+            this.toolsToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
             this.toolsToolStripMenuItem.Text = "Tools";
             // 
             // terminalToolStripMenuItem1
@@ -626,7 +625,7 @@ namespace WindowsApplication3
             this.rBSRBDSToolStripMenuItem,
             this.headerToolStripMenuItem});
             this.formatToolStripMenuItem.Name = "formatToolStripMenuItem";
-            this.formatToolStripMenuItem.Size = new System.Drawing.Size(53, SCHEDULER_CAPACITY);
+            this.formatToolStripMenuItem.Size = new System.Drawing.Size(53, 20);
             this.formatToolStripMenuItem.Text = "Format";
             // 
             // StationToolStripMenuItem
@@ -729,7 +728,7 @@ namespace WindowsApplication3
             this.manualToolStripMenuItem,
             this.useToolStripMenuItem});
             this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(40, SCHEDULER_CAPACITY);
+            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
             this.aboutToolStripMenuItem.Text = "Help";
             // 
             // HelpToolStripMenuItem1
@@ -782,7 +781,7 @@ namespace WindowsApplication3
             this.TATIME.Location = new System.Drawing.Point(234, 217);
             this.TATIME.MaxLength = 3;
             this.TATIME.Name = "TATIME";
-            this.TATIME.Size = new System.Drawing.Size(34, SCHEDULER_CAPACITY);
+            this.TATIME.Size = new System.Drawing.Size(34, 20);
             this.TATIME.TabIndex = 12;
             this.TATIME.Text = "30";
             this.toolTip1.SetToolTip(this.TATIME, "Traffic Announcement Timer. When TA is checked (and sent\r\nto the encoder) the TA" +
@@ -905,7 +904,7 @@ namespace WindowsApplication3
             this.Call.Location = new System.Drawing.Point(498, 29);
             this.Call.MaxLength = 4;
             this.Call.Name = "Call";
-            this.Call.Size = new System.Drawing.Size(43, SCHEDULER_CAPACITY);
+            this.Call.Size = new System.Drawing.Size(43, 20);
             this.Call.TabIndex = 4;
             this.Call.Text = "????";
             this.toolTip1.SetToolTip(this.Call, "Call Letters. Your PI code can be calculated\r\nby entering your call letters here" +
@@ -940,7 +939,7 @@ namespace WindowsApplication3
             // 
             // timer2
             // 
-            this.timer2.Interval = USBdemo.timer1_reset;
+            this.timer2.Interval = 1000;
             this.timer2.Tick += new System.EventHandler(this.timer2_Tick);
             // 
             // toolTip1
@@ -1003,7 +1002,7 @@ namespace WindowsApplication3
             this.IP_readwrite_label.AutoSize = true;
             this.IP_readwrite_label.Location = new System.Drawing.Point(332, 199);
             this.IP_readwrite_label.Name = "IP_readwrite_label";
-            this.IP_readwrite_label.Size = new System.Drawing.Size(SCHEDULER_CAPACITY, 13);
+            this.IP_readwrite_label.Size = new System.Drawing.Size(20, 13);
             this.IP_readwrite_label.TabIndex = 95;
             this.IP_readwrite_label.Text = "IP:";
             this.toolTip1.SetToolTip(this.IP_readwrite_label, "IP for Read/Writes. This can differ from the\r\nAssigned IP if you are setting the" +

@@ -246,7 +246,7 @@ namespace WindowsApplication3
                             }
                         case "DPSDEFAULT=":
                             {
-                                if (get.Length <= 128) DPSDEFAULT = get;
+                                if (get.Length <= DPS_SIZE) DPSDEFAULT = get;
                                 break;
                             }
                         case "DPSTIMER=":
@@ -1508,7 +1508,7 @@ namespace WindowsApplication3
                 catch { }
                 try { if (Convert.ToUInt16(t.RTPTOG.Text) <= 3) this.RTPTOG = t.RTPTOG.Text; }
                 catch { }
-                if (t.DPSDEFAULT.Text.Length <= 128) this.DPSDEFAULT = t.DPSDEFAULT.Text;
+                if (t.DPSDEFAULT.Text.Length <= DPS_SIZE) this.DPSDEFAULT = t.DPSDEFAULT.Text;
                 try { if (Convert.ToInt32(t.DPSTIMER.Text) <= 255) this.DPSTIMER = t.DPSTIMER.Text; }
                 catch { }
                 DPSTIMER_TextChanged(null, null);

@@ -502,9 +502,9 @@ namespace WindowsApplication3
                             stream.Write(System.Text.Encoding.ASCII.GetBytes("??\r"), 0, 3);
                             int delay = 0;
                             // The wait resets each time data arrives, so the reply may take as
-                            // long as it likes in total. Only a silent gap of SCHEDULER_CAPACITY
+                            // long as it likes in total. Only a silent gap of 20
                             // polls of about 50 ms each ends the loop.
-                            while (!recv.Contains("RDS LEVEL=") && (delay < SCHEDULER_CAPACITY))
+                            while (!recv.Contains("RDS LEVEL=") && (delay < 20))
                             {
                                 Thread.Sleep(50);
                                 if (stream.DataAvailable)
@@ -736,9 +736,9 @@ namespace WindowsApplication3
                         serialPort1.Write("??\r");
                         Thread.Sleep(100);
                         int delay = 0;
-                        // The serial wait also resets on each arrival; SCHEDULER_CAPACITY silent
+                        // The serial wait also resets on each arrival; 20 silent
                         // polls of about 50 ms end it.
-                        while (!usb_response.Contains("RDS LEVEL=") && delay < SCHEDULER_CAPACITY)
+                        while (!usb_response.Contains("RDS LEVEL=") && delay < 20)
                         {
                             Thread.Sleep(50); //minimum 22ms is for 1 char to be transferred (at 9600bits, so this will wait a tad longer)
                             if (serialPort1.BytesToRead > 0)

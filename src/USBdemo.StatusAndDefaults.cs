@@ -22,10 +22,10 @@ namespace WindowsApplication3
 				timer1.Interval = 10;
 				if(Device730ToolStripMenuItem.Checked)
 				{
-					if(this.Height < form1height_min+SCHEDULER_CAPACITY)
+					if(this.Height < form1height_min+20)
 						this.Height += 5;
 					else
-						if(this.Height < form1height_max-SCHEDULER_CAPACITY)
+						if(this.Height < form1height_max-20)
 					      this.Height += 10;
 					else
 						if(this.Height < form1height_max)
@@ -39,10 +39,10 @@ namespace WindowsApplication3
 				}
 				else
 				{
-					if(this.Height > form1height_max-SCHEDULER_CAPACITY)
+					if(this.Height > form1height_max-20)
 						this.Height -= 5;
 					else
-						if(this.Height > form1height_min+SCHEDULER_CAPACITY)
+						if(this.Height > form1height_min+20)
 					      this.Height -= 10;
 					else
 						if(this.Height > form1height_min)
@@ -393,7 +393,7 @@ namespace WindowsApplication3
 				this.Refresh();
 				usb_int.Add(1,47,1);
 				this.Refresh();
-				Thread.Sleep(timer1_reset);
+				Thread.Sleep(1000);
 			}
 			else if(uSBToolStripMenuItem730.Checked)
 			{

@@ -107,7 +107,7 @@ namespace WindowsApplication3
                 // DPS is sent as four 32-byte chunks to addresses 128, 160, 192 and 224. The text
                 // is terminated with 0x0D and padded with zeros. If DPS is 128 characters or
                 // longer, no terminator is sent and any extra text is cut off.
-                for (i = 0; i < 128; i += 32)
+                for (i = 0; i < DPS_SIZE; i += 32)
                 {
                     for (j = 0; j < 32; j++)
                     {
@@ -209,7 +209,7 @@ namespace WindowsApplication3
 
                     // On the 720, DPS goes to addresses 60, 92, 124 and 156, and Radiotext goes to
                     // 190 and 222.
-                    for (i = 0; i < 128; i += 32)
+                    for (i = 0; i < DPS_SIZE; i += 32)
                     {
                         for (j = 0; j < 32; j++)
                         {

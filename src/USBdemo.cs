@@ -35,11 +35,11 @@ namespace WindowsApplication3
         /// </summary>
         public byte TATIMEi;
         /// <summary>
-        /// Interval in ms of timer1 and timer2 (the TA countdown) and the serial read timeout.
+        /// Interval in ms of timer1.
         /// </summary>
         public const int timer1_reset = 1000;
         /// <summary>
-        /// Rows of the scheduler grid; the designer also uses it as a height.
+        /// Rows of the scheduler grid.
         /// </summary>
         public const int SCHEDULER_CAPACITY = 20;
         public const int DPS_SIZE = 128;

@@ -293,8 +293,8 @@ namespace usb_api
         public unsafe void send_str(string send_this)
         {
             byte j;
-            byte* SendData = stackalloc byte[64];
-            byte* ReceiveData = stackalloc byte[64];
+            byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
+            byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
             string str = "";
             uint eenie = 1;
             byte meenie = 60;
@@ -306,7 +306,7 @@ namespace usb_api
             {
                 while (send_this.Length > 0)
                 {
-                    SendData[MPUSB_COMMAND] = 1;
+                    SendData[MPUSB_COMMAND] = MPUSB_SEND;
                     // Text is split into 60-character fragments, each sent behind command byte 1.
                     // For example, 130 characters go out as packets of 61, 61 and 11 bytes, while
                     // 50 characters go out as one 52-byte packet. Each char is cast to byte, so
@@ -362,8 +362,8 @@ namespace usb_api
         public unsafe string get_str(string send_this, string until_this)
         {
             byte j;
-            byte* SendData = stackalloc byte[64];
-            byte* ReceiveData = stackalloc byte[64];
+            byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
+            byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
             uint eenie = 1;
             string str = "";
             string lvl = "";
@@ -373,7 +373,7 @@ namespace usb_api
             {
                 eenie = 1;
 
-                SendData[MPUSB_COMMAND] = 1;
+                SendData[MPUSB_COMMAND] = MPUSB_SEND;
 
                 if (send_this != null)
                 {
@@ -413,7 +413,7 @@ namespace usb_api
                     }
                     // Each receive asks for up to a full 64-byte packet. The clearing loop above
                     // wipes only as many bytes as the previous read returned.
-                    eenie = 64;
+                    eenie = INPUT_PACKET_SIZE;
                     SendData[MPUSB_COMMAND] = MPUSB_RECEIVE;
                     j = SendReceivePacket(SendData, 1, ReceiveData, &eenie);
                     // A failed transfer brings no bytes, whatever length it left behind.
@@ -440,15 +440,15 @@ namespace usb_api
         {
             uint bytes_read;
             byte j;
-            byte* SendData = stackalloc byte[64];
-            byte* ReceiveData = stackalloc byte[64];
+            byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
+            byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
             string str = "";
 
             try
             {
-                bytes_read = 64;
+                bytes_read = INPUT_PACKET_SIZE;
 
-                SendData[MPUSB_COMMAND] = 0;
+                SendData[MPUSB_COMMAND] = MPUSB_RECEIVE;
 
                 SendReceivePacket(SendData, 1, ReceiveData, &bytes_read);
                 for (j = 0; j < bytes_read; j++)
