@@ -38,10 +38,9 @@ namespace WindowsApplication3
             for (int i = 0; i < 10; i++)
             {
                 DaylightTime Today = TimeZone.CurrentTimeZone.GetDaylightChanges(DateTime.Now.Year + i);
-                DateTime DSTStart = Today.Start;
                 // For a zone without daylight saving, GetDaylightChanges returns DateTime.MinValue
                 // for Start, so that row is left blank.
-                if (DSTStart.Year < DateTime.Now.Year)
+                if (Today.Start.Year < DateTime.Now.Year)
                 {
                     dataGridView1[1, i].Value = ""; dataGridView1[2, i].Value = "";
                 }
@@ -305,7 +304,7 @@ namespace WindowsApplication3
                 // StreamWriter replaces the whole file, header first, then one line per row.
                 if (File.Exists(@"DST.csv") == false)
                 {
-                    FileStream fs = File.Create(@"DST.csv"); fs.Close();
+                    File.Create(@"DST.csv").Close();
                 }
                 using (StreamWriter sw = new StreamWriter(@"DST.csv"))
                 {

@@ -45,8 +45,7 @@ namespace WindowsApplication3
             {
                 if (!File.Exists("schedule.csv"))
                 {
-                    var myFile = File.Create("schedule.csv");
-                    myFile.Close();
+                    File.Create("schedule.csv").Close();
                 }
                 else
                 {

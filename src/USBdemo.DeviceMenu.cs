@@ -545,7 +545,7 @@ namespace WindowsApplication3
                     {
                         // The list index itself is stored as the speed code, so the order of
                         // comboBox3 entries must match the encoder speed codes from 0 to 7.
-                        SPEED = (byte)f.comboBox3.SelectedIndex;
+                        SPEED = f.comboBox3.SelectedIndex;
                         Application.UserAppDataRegistry.SetValue("RS232_speed", SPEED);
                     }
                     f.Dispose();

@@ -728,7 +728,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             catch (System.SystemException)
             {
                 TATIME.Text = "1";
-                TATIMEi = (byte)1;
+                TATIMEi = 1;
             }
 
         }
@@ -875,7 +875,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
             catch (Exception)
             {
                 timer2.Enabled = false;
-                TATIMEi = (byte)99;
+                TATIMEi = 99;
                 TATIME.Text = TATIMEi.ToString();
                 TA.Checked = false;
                 TATIME.ReadOnly = false;
@@ -887,8 +887,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
         /// </summary>
         public string SPEEDBytetoString(int rate)
         {
-            int pk = rate;
-            switch (pk)
+            switch (rate)
             {
 
                 case 0:
@@ -924,8 +923,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
         /// </summary>
         public int SPEEDBytetoInt(int rate)
         {
-            int pk = rate;
-            switch (pk)
+            switch (rate)
             {
 
                 case 0:
@@ -962,8 +960,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
         /// </summary>
         public byte SPEEDStringtoByte(string baud)
         {
-            string pk = baud;
-            switch (pk)
+            switch (baud)
             {
 
                 case "1200":
@@ -999,8 +996,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
         /// </summary>
         public byte SPEEDInttoByte(int baud)
         {
-            int pk = baud;
-            switch (pk)
+            switch (baud)
             {
 
                 case 1200:
@@ -1252,7 +1248,7 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                             do
                             {
                             }
-                            while ((ushort)serialPort1.ReadByte() != 61);
+                            while (serialPort1.ReadByte() != 61);
                             firmware_REV = serialPort1.ReadLine().Trim();
                             serialPort1.Close();
                         }
@@ -1264,8 +1260,6 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                     else if (port1TCPToolStripMenuItem.Checked)
                     {
 
-
-                        rbuffer = IP_readwrite.Text + ":" + port.ToString();
 
                         TcpClient client = new TcpClient();
                         try
@@ -1326,15 +1320,15 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                     {
                         UdpClient client = new UdpClient();
                         IPEndPoint IpEndUdp = null;
-                        IPAddress temp;
-                        if (System.Net.IPAddress.TryParse(IP_readwrite.Text, out temp))
+                        IPAddress address;
+                        if (System.Net.IPAddress.TryParse(IP_readwrite.Text, out address))
                         {
-                            IpEndUdp = new IPEndPoint(System.Net.IPAddress.Parse(IP_readwrite.Text), port);
+                            IpEndUdp = new IPEndPoint(address, port);
                         }
                         else
                         {
                             // A host name resolves to its first listed address.
-                            IpEndUdp = new IPEndPoint(System.Net.IPAddress.Parse(Dns.GetHostEntry(IP_readwrite.Text).AddressList[0].ToString()), port);
+                            IpEndUdp = new IPEndPoint(Dns.GetHostEntry(IP_readwrite.Text).AddressList[0], port);
                         }
                         client.Send(System.Text.Encoding.ASCII.GetBytes(" \rREV\r"), 6, IP_readwrite.Text, port);
                         j = 0;

@@ -184,7 +184,7 @@ namespace WindowsApplication3
                             }
                         case "DPSS=":
                             {
-                                try { DPSS.SelectedIndex = (int)Convert.ToByte(get); }
+                                try { DPSS.SelectedIndex = Convert.ToByte(get); }
                                 catch (Exception) { }
                                 break;
                             }
@@ -195,7 +195,7 @@ namespace WindowsApplication3
                             }
                         case "DRTS=":
                             {
-                                try { DRTS.SelectedIndex = (int)Convert.ToByte(get); }
+                                try { DRTS.SelectedIndex = Convert.ToByte(get); }
                                 catch (Exception) { }
                                 break;
                             }
@@ -221,7 +221,7 @@ namespace WindowsApplication3
                                 {
                                     // The 703 and 720 list block (8) as entry 2, as their USB READ does.
                                     if ((get == "8") && !Device730ToolStripMenuItem.Checked) Parse.SelectedIndex = 2;
-                                    else Parse.SelectedIndex = (int)Convert.ToByte(get);
+                                    else Parse.SelectedIndex = Convert.ToByte(get);
                                 }
                                 catch (Exception) { }
                                 break;
@@ -509,7 +509,7 @@ namespace WindowsApplication3
                                 // Only a first character from '0' to '3' is taken as the mode
                                 // number; an empty value is skipped.
                                 if ((get.Length > 0) && (get[0] >= '0') && (get[0] <= '3'))
-                                    DynDNS_mode = (byte)get[0] - (byte)'0';
+                                    DynDNS_mode = get[0] - '0';
                                 break;
                             }
                         case "DynDNSHost=":
@@ -1301,7 +1301,6 @@ namespace WindowsApplication3
         private void schedulerToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Scheduler t = new Scheduler();
-            DataSet schedule_dataset = new DataSet();
             timer1.Enabled = false;
             t.Location = new Point(Location.X + 50, Location.Y + 25);
             t.SchAdd_x = Location.X + 50;

@@ -164,10 +164,10 @@ namespace WindowsApplication3
                         // index, so each field's position is set by the number used.
                         usb_int.Add(0, 3, 40); //fill byte array "stuff" with the 40 bytes from the unit
                         DPSS.SelectedIndex = usb_int.stuff[2];
-                        if (usb_int.stuff[0] == 8) Parse.SelectedIndex = 2; else Parse.SelectedIndex = (int)usb_int.stuff[0];
+                        if (usb_int.stuff[0] == 8) Parse.SelectedIndex = 2; else Parse.SelectedIndex = usb_int.stuff[0];
                         if (usb_int.stuff[3] > 0)rBDSUSAMexCandaToolStripMenuItem_Click(null, null);//this sets the checbox
                         else rDSEuropeToolStripMenuItem_Click(null, null);
-                        try { PTY.SelectedIndex = (int)usb_int.stuff[6]; } catch (Exception) { PTY.SelectedIndex = 0; }//failsafe for if unit has PTY=99
+                        try { PTY.SelectedIndex = usb_int.stuff[6]; } catch (Exception) { PTY.SelectedIndex = 0; }//failsafe for if unit has PTY=99
                         // The raw TA time is kept in TATIMEi so it can be shown again when the
                         // counter below is not usable.
                         TATIMEi = usb_int.stuff[11];//36 is '$', 0 is 'Disabled', default is 7
@@ -194,7 +194,7 @@ namespace WindowsApplication3
                         MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
                         MusicToolStripMenuItem.Checked = System.Convert.ToBoolean(usb_int.stuff[7]);
                         TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
-                        try { DRTS.SelectedIndex = (int)usb_int.stuff[4]; } catch (Exception) { DRTS.SelectedIndex = 0; }//failsafe for if unit has DRTS=99
+                        try { DRTS.SelectedIndex = usb_int.stuff[4]; } catch (Exception) { DRTS.SelectedIndex = 0; }//failsafe for if unit has DRTS=99
 
                         headeryesToolStripMenuItem.Checked = Convert.ToBoolean(usb_int.stuff[12]);
                         headernoToolStripMenuItem.Checked = !headeryesToolStripMenuItem.Checked;
@@ -202,7 +202,7 @@ namespace WindowsApplication3
                         SPEED = usb_int.stuff[13];
                         ECHO_comboBox.SelectedIndex = usb_int.stuff[39];
                         //now change the serial speed to what the device has in memory.
-                        try {if (serialPort1.IsOpen) serialPort1.Close(); serialPort1.BaudRate = (int)this.SPEEDBytetoInt(SPEED);  }
+                        try {if (serialPort1.IsOpen) serialPort1.Close(); serialPort1.BaudRate = this.SPEEDBytetoInt(SPEED);  }
                         catch(Exception) { SPEED = this.SPEEDInttoByte(9600); }//9600
 
                         //speed up the load bar a bit
@@ -216,8 +216,8 @@ namespace WindowsApplication3
                         usb_int.Add(0, 50, 10); //fill byte array "stuff" with the 10bytes from the PI Codes and PS
                         // PI is again high byte then low byte, followed by eight station-name
                         // characters taken without any filtering.
-                        j = (int)(usb_int.stuff[0] << 8);
-                        j = j | (int)usb_int.stuff[1];
+                        j = usb_int.stuff[0] << 8;
+                        j = j | usb_int.stuff[1];
                         PI.Text = String.Format("{0:X4}", j); //to hex string
                         PI_KeyUp(null, null);//lame
                         for (j = 0; j < 8; j++)
@@ -578,12 +578,12 @@ namespace WindowsApplication3
                         IPEndPoint RemoteIpEndPoint = null;
                         try
                         {
-                            System.Net.IPAddress x;//temp var
+                            System.Net.IPAddress address;
                             // A literal address is used as is; otherwise the name is resolved and
                             // its first address is taken. A failed lookup lands in one of the two
                             // catches.
-                            if (System.Net.IPAddress.TryParse(IP_readwrite.Text, out x)) RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(IP_readwrite.Text), port);//IP entered
-                            else RemoteIpEndPoint = new IPEndPoint(IPAddress.Parse(System.Net.Dns.GetHostEntry(IP_readwrite.Text).AddressList[0].ToString()), port);//hostname entered
+                            if (System.Net.IPAddress.TryParse(IP_readwrite.Text, out address)) RemoteIpEndPoint = new IPEndPoint(address, port);//IP entered
+                            else RemoteIpEndPoint = new IPEndPoint(System.Net.Dns.GetHostEntry(IP_readwrite.Text).AddressList[0], port);//hostname entered
                         }
                         catch(FormatException) { udpClient.Close(); System.Windows.Forms.MessageBox.Show("Invalid IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }
                         catch (SystemException) { udpClient.Close(); System.Windows.Forms.MessageBox.Show("Something is wrong with the IP\r"); timer1.Enabled = true; onair_timer.Enabled = true; Send_button.Enabled = true; Read_button.Enabled = true; return; }

@@ -352,7 +352,7 @@ namespace WindowsApplication3
 
 		private void DoInit(object sender, EventArgs e)
 		{
-			byte[] ToWorkaround = new byte[10];
+			byte[] command_bytes;
 			// Forces a fresh connection check, so the button state below reflects the device as it
 			// is now.
 			force_draw = true;
@@ -437,13 +437,10 @@ namespace WindowsApplication3
 					NetworkStream stream;
 					int rcv_tot;
 					string rcv_str;
-					string tcp_address;
 					Byte[] rcv_bytes = new Byte[2500];
 
 
 
-					// The port comes from the port field, not from RW_port.Text.
-					tcp_address = this.IP_readwrite.Text+":"+port;
 					TcpClient client = new TcpClient();
 
 					try
@@ -536,8 +533,8 @@ namespace WindowsApplication3
 						Thread.Sleep(100);
 
 						// The leading carriage return ends any pending input before INIT.
-						ToWorkaround = System.Text.Encoding.ASCII.GetBytes("\rINIT\r");
-						stream.Write(ToWorkaround,0,ToWorkaround.Length);
+						command_bytes = System.Text.Encoding.ASCII.GetBytes("\rINIT\r");
+						stream.Write(command_bytes,0,command_bytes.Length);
 						toolStripStatusLabel1.Text = "Factory Defaults were sent";
 					}
 					catch(SystemException x)
@@ -570,11 +567,11 @@ namespace WindowsApplication3
 
 					try
 					{
-						ToWorkaround = System.Text.Encoding.ASCII.GetBytes(" \r"); //dummy to clear buffer
-						udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
+						command_bytes = System.Text.Encoding.ASCII.GetBytes(" \r"); //dummy to clear buffer
+						udpClient.Send(command_bytes,command_bytes.Length,IP_readwrite.Text,port);
 						Thread.Sleep(250);
-						ToWorkaround = System.Text.Encoding.ASCII.GetBytes("INIT\r");
-						udpClient.Send(ToWorkaround,ToWorkaround.Length,IP_readwrite.Text,port);
+						command_bytes = System.Text.Encoding.ASCII.GetBytes("INIT\r");
+						udpClient.Send(command_bytes,command_bytes.Length,IP_readwrite.Text,port);
 					}
 					catch(SystemException)
 					{

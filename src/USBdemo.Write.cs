@@ -159,7 +159,7 @@ namespace WindowsApplication3
                     usb_int.stuff[8] = Convert.ToByte(StereoToolStripMenuItem.Checked);
                     usb_int.stuff[9] = Convert.ToByte(TP.Checked);
                     usb_int.stuff[10] = Convert.ToByte(TA.Checked);
-                    usb_int.stuff[11] = (byte)TATIMEi;
+                    usb_int.stuff[11] = TATIMEi;
                     usb_int.stuff[12] = Convert.ToByte(headeryesToolStripMenuItem.Checked);
                     usb_int.stuff[13] = (byte)SPEED;
 
@@ -383,9 +383,7 @@ namespace WindowsApplication3
             else if (ethernetToolStripMenuItem730.Checked)
             {
 
-                // send_buffer is replaced by the result of GetBytes before each use, so its
-                // starting size of 135 does not limit how long a command can be.
-                byte[] send_buffer = new byte[135]; // 135max 
+                byte[] send_buffer;
                 byte[] receive_buffer = new byte[2500];
                 receive_buffer[0] = 0;
                 String returndata = "";
@@ -426,7 +424,7 @@ namespace WindowsApplication3
                     TcpClient tcp_client = new TcpClient();
                     try
                     {
-                        if (!tcp_client.Client.Connected) tcp_client.Connect(IP_readwrite.Text, (int)port);
+                        if (!tcp_client.Client.Connected) tcp_client.Connect(IP_readwrite.Text, port);
                     }
                     catch
                     {
@@ -480,7 +478,7 @@ namespace WindowsApplication3
                                     stream.Close();
                                     tcp_client.Close();
                                     tcp_client = new TcpClient();
-                                    tcp_client.Connect(IP_readwrite.Text, (int)port);
+                                    tcp_client.Connect(IP_readwrite.Text, port);
                                     stream = tcp_client.GetStream();
                                     Thread.Sleep(200);
                                 }
@@ -693,8 +691,8 @@ namespace WindowsApplication3
                             // DNS and the first address is used. If the lookup fails, ip_send
                             // stays null and is only used as the source for Receive. The sends
                             // themselves address IP_readwrite.Text directly.
-                            if (IPAddress.TryParse(IP_readwrite.Text, out result)) ip_send = new IPEndPoint(IPAddress.Parse(IP_readwrite.Text), (int)port);
-                            else ip_send = new IPEndPoint(IPAddress.Parse(Dns.GetHostEntry(IP_readwrite.Text).AddressList[0].ToString()), (int)port);
+                            if (IPAddress.TryParse(IP_readwrite.Text, out result)) ip_send = new IPEndPoint(result, port);
+                            else ip_send = new IPEndPoint(Dns.GetHostEntry(IP_readwrite.Text).AddressList[0], port);
                         }
                         catch { }
 
@@ -721,7 +719,7 @@ namespace WindowsApplication3
                             {
 
                                 send_buffer = Encoding.ASCII.GetBytes(temps);
-                                udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                                udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
 
                                 // SEND RF LEVEL WITH SPECIAL ECHO PARAMETERS 
                                 if (temps.Contains("RDSlevel="))
@@ -747,7 +745,7 @@ namespace WindowsApplication3
                         if (schedule_include)
                         {
                             send_buffer = Encoding.ASCII.GetBytes("SCHEDULE0=0\r");
-                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
                             Thread.Sleep(1500);
 
                             toolStripProgressBar1.Value = 0;
@@ -762,7 +760,7 @@ namespace WindowsApplication3
                                 else
                                 {
                                     send_buffer = Encoding.ASCII.GetBytes(temps);
-                                    udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                                    udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
 
                                     if ((toolStripProgressBar1.Value + 1) < toolStripProgressBar1.Maximum) toolStripProgressBar1.Value += 1;
                                     Refresh();
@@ -778,7 +776,7 @@ namespace WindowsApplication3
                         {
                             Thread.Sleep(100);
                             send_buffer = Encoding.ASCII.GetBytes("DST=0,0\r");
-                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
                             Thread.Sleep(500);  // 500
 
                             toolStripProgressBar1.Value = 0;
@@ -792,7 +790,7 @@ namespace WindowsApplication3
                                 else
                                 {
                                     send_buffer = Encoding.ASCII.GetBytes(temps);
-                                    udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                                    udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
                                     Thread.Sleep(125);
 
                                     if ((toolStripProgressBar1.Value + 10) < toolStripProgressBar1.Maximum) toolStripProgressBar1.Value += 10;
@@ -800,12 +798,12 @@ namespace WindowsApplication3
                             }
 
                             send_buffer = Encoding.ASCII.GetBytes("DST=1\r");
-                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                            udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
                         }
 
                         // SEND SAVE
                         send_buffer = Encoding.ASCII.GetBytes("SAVE\r");
-                        udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, (int)port);
+                        udpc_send.Send(send_buffer, send_buffer.Length, IP_readwrite.Text, port);
 
                         udpc_send.Close();
                         send_success = true;

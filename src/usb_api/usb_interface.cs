@@ -295,7 +295,6 @@ namespace usb_api
             byte j;
             byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
             byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
-            string str = "";
             uint eenie = 1;
             byte meenie = 60;
             // The first packet carries one byte more than the text: the command byte plus a
@@ -318,13 +317,6 @@ namespace usb_api
                             SendData[j + 1] = (byte)send_this[j];
                         }
 
-                        str = "";
-                        for (j = 0; j < send_this.Length; j++)
-                        {
-                            str = str + (char)SendData[j + 1];
-                        }
-                        str = str + "\0";
-
                         j = SendReceivePacket(SendData, (byte)(send_this.Length + miney), ReceiveData, &eenie);
                         send_this = "";
                     }
@@ -336,22 +328,10 @@ namespace usb_api
                         {
                             SendData[j + 1] = (byte)send_this[j];
                         }
-                        str = "";
-                        for (j = 0; j < meenie; j++)
-                        {
-                            str = str + (char)SendData[j + 1];
-                        }
-                        str = str + "\0";
                         j = SendReceivePacket(SendData, (byte)(meenie + 1), ReceiveData, &eenie);
 
                         //update our local copy of the unsent data
-                        send_this = send_this.Substring(meenie, (int)(send_this.Length - meenie));
-                        str = "";
-                        for (j = 0; j < meenie; j++)
-                        {
-                            str = str + (char)SendData[j + 1];
-                        }
-                        str = str + "\0";
+                        send_this = send_this.Substring(meenie, send_this.Length - meenie);
                     }
                 }
             }
