@@ -133,19 +133,19 @@ namespace WindowsApplication3
                 if (dataGridView1.CurrentCell == null) return;
                 if (dataGridView1.CurrentCell.Value == null) return;
                 if (dataGridView1.CurrentCell.ColumnIndex == 0) return;
-                String col_headers = dataGridView1.CurrentCell.Value.ToString();
+                String date = dataGridView1.CurrentCell.Value.ToString();
                 // Only the shape is checked: two digits, slash, two digits, slash, two digits.
-                if (col_headers.Length == 8)
+                if (date.Length == 8)
                 {
                     if (
-                        (((col_headers[0] < '0') || (col_headers[0] > '9')) ||
-                        ((col_headers[1] < '0') || (col_headers[1] > '9'))) ||
-                        (col_headers[2] != '/') ||
-                        (((col_headers[3] < '0') || (col_headers[3] > '9')) ||
-                        ((col_headers[4] < '0') || (col_headers[4] > '9'))) ||
-                        (col_headers[5] != '/') ||
-                        (((col_headers[6] < '0') || (col_headers[6] > '9')) ||
-                        ((col_headers[7] < '0') || (col_headers[7] > '9')))
+                        (((date[0] < '0') || (date[0] > '9')) ||
+                        ((date[1] < '0') || (date[1] > '9'))) ||
+                        (date[2] != '/') ||
+                        (((date[3] < '0') || (date[3] > '9')) ||
+                        ((date[4] < '0') || (date[4] > '9'))) ||
+                        (date[5] != '/') ||
+                        (((date[6] < '0') || (date[6] > '9')) ||
+                        ((date[7] < '0') || (date[7] > '9')))
                        )
                     {
                         MessageBox.Show("Format: mm/dd/yy" + Convert.ToChar(10) + "Example: 10/25/09", "Format Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -154,7 +154,7 @@ namespace WindowsApplication3
                         dataGridView1.CurrentCell.Value = "";
                     }
                 }
-                else if (col_headers.Length > 0)
+                else if (date.Length > 0)
                 {
                     MessageBox.Show("Format: mm/dd/yy" + Convert.ToChar(10) + "Example: 10/25/09", "Format Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     dataGridView1.CurrentCell.Value = "";

@@ -244,7 +244,7 @@ namespace WindowsApplication3
             this.button_OK2.TabIndex = 13;
             this.button_OK2.Text = "OK";
             this.button_OK2.UseVisualStyleBackColor = true;
-            this.button_OK2.Click += new System.EventHandler(this.button5_Click);
+            this.button_OK2.Click += new System.EventHandler(this.button_OK2_Click);
             // 
             // shrink_button
             // 

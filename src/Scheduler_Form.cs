@@ -52,25 +52,25 @@ namespace WindowsApplication3
                     using (StreamReader r = new StreamReader("schedule.csv"))
                     {
                         int i;
-                        string x = "";
-                        string y;
+                        string header = "";
+                        string line;
 
                         for (i = 0; i < dataGridView1.Columns.Count; i++)
                         {
-                            x += Convert.ToString(dataGridView1.Columns[i].HeaderText) + ",";
+                            header += Convert.ToString(dataGridView1.Columns[i].HeaderText) + ",";
                         }
 
                         // The first line must equal every column's header text, each followed by a
                         // comma ("Time,Duration,Date,Weekday,Text,"), which is exactly what
                         // button_OK_Click writes. On any other first line no rows are loaded and
                         // the file is left as it is.
-                        if (x == r.ReadLine())
+                        if (header == r.ReadLine())
                         {
                             // Rows[row] counts from zero, so this relies on the grid being empty
                             // when the file is read. At most SCHEDULER_CAPACITY rows are taken.
                             for (int row = 0; !r.EndOfStream && row < SCHEDULER_CAPACITY; row++)
                             {
-                                y = r.ReadLine();
+                                line = r.ReadLine();
 
                                 dataGridView1.Rows.Add();
 
@@ -80,14 +80,14 @@ namespace WindowsApplication3
                                 // already read.
                                 for (i = 0; i < dataGridView1.Columns.Count - 1; i++)
                                 {
-                                    dataGridView1.Rows[row].Cells[i].Value = y.Substring(0, y.IndexOf(","));
-                                    y = y.Substring(1 + y.IndexOf(","));
+                                    dataGridView1.Rows[row].Cells[i].Value = line.Substring(0, line.IndexOf(","));
+                                    line = line.Substring(1 + line.IndexOf(","));
                                 }
 
                                 // The Text field runs up to the last comma, which is the trailing
                                 // one every saved line ends with, so commas inside the text
                                 // survive a save and reload.
-                                dataGridView1.Rows[row].Cells[i].Value = y.Substring(0, y.LastIndexOf(","));
+                                dataGridView1.Rows[row].Cells[i].Value = line.Substring(0, line.LastIndexOf(","));
 
                                 try
                                 {
@@ -260,7 +260,7 @@ namespace WindowsApplication3
             }
         }
 
-        private void button5_Click(object sender, EventArgs e)
+        private void button_OK2_Click(object sender, EventArgs e)
         {
             // The OK button of the wide view saves the same way. Both OK buttons carry
             // DialogResult.OK, which closes the window after the save.
@@ -270,12 +270,12 @@ namespace WindowsApplication3
         private void button_OK_Click(object sender, EventArgs e)
         {
             int i;
-            string x = "";
+            string header = "";
             string y = "";
 
             try
             {
-                using (StreamWriter r = new StreamWriter("schedule.csv"))
+                using (StreamWriter w = new StreamWriter("schedule.csv"))
                 {
                     int n;
 
@@ -293,10 +293,10 @@ namespace WindowsApplication3
 
                     for (i = 0; i < n; i++)
                     {
-                        x += Convert.ToString(dataGridView1.Columns[i].HeaderText) + ",";
+                        header += Convert.ToString(dataGridView1.Columns[i].HeaderText) + ",";
                     }
 
-                    r.WriteLine(x);
+                    w.WriteLine(header);
 
                     n = dataGridView1.RowCount;
 
@@ -361,12 +361,12 @@ namespace WindowsApplication3
                                 y += Convert.ToString(dataGridView1.Rows[row].Cells[i].Value) + ",";
                             }
 
-                            r.WriteLine(y);
+                            w.WriteLine(y);
                         }
 
                     }
 
-                    r.Close();
+                    w.Close();
                 }
             }
 
@@ -380,7 +380,7 @@ namespace WindowsApplication3
         {
             string s = null; 
             int i;
-            bool goof = false;
+            bool invalid = false;
 
             try
             {
@@ -404,15 +404,15 @@ namespace WindowsApplication3
                         // seconds below 60.
                         if (s.Length != 8)
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[2] != ':')
                         {
-                            goof = true; 
+                            invalid = true; 
                         }
                         else if (s[5] != ':')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         
                         else
@@ -423,13 +423,13 @@ namespace WindowsApplication3
                                     Convert.ToUInt16(s.Substring(3, 2)) >= 60 ||
                                     Convert.ToUInt16(s.Substring(6, 2)) >= 60)
                                 {
-                                    goof = true;
+                                    invalid = true;
                                 }
                             }
 
                             catch
                             {
-                                goof = true;
+                                invalid = true;
                             }
                         }
 
@@ -476,7 +476,7 @@ namespace WindowsApplication3
 
                         catch (SystemException)
                         {
-                            goof = true;
+                            invalid = true;
                         }
 
                         break; //case 2:
@@ -486,31 +486,31 @@ namespace WindowsApplication3
                         // with Sunday. A shorter string throws, and the catch ignores it.
                         if(s[0] != '-' && s[0] != 'S')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[1] != '-' && s[1] != 'M')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[2] != '-' && s[2] != 'T')
                         {
-                            goof = true;  
+                            invalid = true;  
                         }
                         else if (s[3] != '-' && s[3] != 'W')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[4] != '-' && s[4] != 'T')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[5] != '-' && s[5] != 'F')
                         {
-                            goof = true;
+                            invalid = true;
                         }
                         else if (s[6] != '-' && s[6] != 'S')
                         {
-                            goof = true;
+                            invalid = true;
                         }
 
                         break;
@@ -528,7 +528,7 @@ namespace WindowsApplication3
                 
             }
 
-            if(goof)
+            if(invalid)
             {
 
                 // Any failed check blanks all five cells of the row, not just the edited one.

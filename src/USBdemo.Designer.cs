@@ -46,7 +46,7 @@ namespace WindowsApplication3
             this.loadFromFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reinitializeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.interfaceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Device703ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.Device720ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uSBToolStripMenuItem720 = new System.Windows.Forms.ToolStripMenuItem();
@@ -75,17 +75,17 @@ namespace WindowsApplication3
             this.TxmrToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.StereoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.MonoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.rBSRBDSToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.rDSRBDSToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.rBDSUSAMexCandaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.rDSEuropeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.headerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.headeryesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.headernoToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.HelpToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.readOnStartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.manualToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.useToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.TATIME_label = new System.Windows.Forms.Label();
             this.TATIME = new System.Windows.Forms.TextBox();
             this.TATIME_s_label = new System.Windows.Forms.Label();
@@ -386,10 +386,10 @@ namespace WindowsApplication3
             this.menuStrip1.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
-            this.interfaceToolStripMenuItem,
+            this.deviceToolStripMenuItem,
             this.toolsToolStripMenuItem,
             this.formatToolStripMenuItem,
-            this.aboutToolStripMenuItem});
+            this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(840, 24);
@@ -437,15 +437,15 @@ namespace WindowsApplication3
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.OnClose);
             // 
-            // interfaceToolStripMenuItem
+            // deviceToolStripMenuItem
             // 
-            this.interfaceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.deviceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.Device703ToolStripMenuItem,
             this.Device720ToolStripMenuItem,
             this.Device730ToolStripMenuItem});
-            this.interfaceToolStripMenuItem.Name = "interfaceToolStripMenuItem";
-            this.interfaceToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
-            this.interfaceToolStripMenuItem.Text = "Device";
+            this.deviceToolStripMenuItem.Name = "deviceToolStripMenuItem";
+            this.deviceToolStripMenuItem.Size = new System.Drawing.Size(51, 20);
+            this.deviceToolStripMenuItem.Text = "Device";
             // 
             // Device703ToolStripMenuItem
             // 
@@ -622,7 +622,7 @@ namespace WindowsApplication3
             this.formatToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.StationToolStripMenuItem,
             this.TxmrToolStripMenuItem,
-            this.rBSRBDSToolStripMenuItem,
+            this.rDSRBDSToolStripMenuItem,
             this.headerToolStripMenuItem});
             this.formatToolStripMenuItem.Name = "formatToolStripMenuItem";
             this.formatToolStripMenuItem.Size = new System.Drawing.Size(53, 20);
@@ -674,14 +674,14 @@ namespace WindowsApplication3
             this.MonoToolStripMenuItem.Text = "Mono";
             this.MonoToolStripMenuItem.Click += new System.EventHandler(this.MonoToolStripMenuItem_Click);
             // 
-            // rBSRBDSToolStripMenuItem
+            // rDSRBDSToolStripMenuItem
             // 
-            this.rBSRBDSToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.rDSRBDSToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.rBDSUSAMexCandaToolStripMenuItem,
             this.rDSEuropeToolStripMenuItem});
-            this.rBSRBDSToolStripMenuItem.Name = "rBSRBDSToolStripMenuItem";
-            this.rBSRBDSToolStripMenuItem.Size = new System.Drawing.Size(179, 22);
-            this.rBSRBDSToolStripMenuItem.Text = "RDS/RBDS";
+            this.rDSRBDSToolStripMenuItem.Name = "rDSRBDSToolStripMenuItem";
+            this.rDSRBDSToolStripMenuItem.Size = new System.Drawing.Size(179, 22);
+            this.rDSRBDSToolStripMenuItem.Text = "RDS/RBDS";
             // 
             // rBDSUSAMexCandaToolStripMenuItem
             // 
@@ -720,16 +720,16 @@ namespace WindowsApplication3
             this.headernoToolStripMenuItem.Text = "No (Satellite Streaming)";
             this.headernoToolStripMenuItem.Click += new System.EventHandler(this.headernoToolStripMenuItem_Click);
             // 
-            // aboutToolStripMenuItem
+            // helpToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.HelpToolStripMenuItem1,
             this.readOnStartToolStripMenuItem,
             this.manualToolStripMenuItem,
-            this.useToolStripMenuItem});
-            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
-            this.aboutToolStripMenuItem.Text = "Help";
+            this.aboutToolStripMenuItem});
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
+            this.helpToolStripMenuItem.Text = "Help";
             // 
             // HelpToolStripMenuItem1
             // 
@@ -758,12 +758,12 @@ namespace WindowsApplication3
             this.manualToolStripMenuItem.Text = "Manual";
             this.manualToolStripMenuItem.Click += new System.EventHandler(this.manualToolStripMenuItem_Click);
             // 
-            // useToolStripMenuItem
+            // aboutToolStripMenuItem
             // 
-            this.useToolStripMenuItem.Name = "useToolStripMenuItem";
-            this.useToolStripMenuItem.Size = new System.Drawing.Size(174, 22);
-            this.useToolStripMenuItem.Text = "About";
-            this.useToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItem_Click);
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(174, 22);
+            this.aboutToolStripMenuItem.Text = "About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItem_Click);
             // 
             // TATIME_label
             // 
@@ -1378,7 +1378,7 @@ namespace WindowsApplication3
             this.debug_button.TabIndex = 116;
             this.debug_button.Text = "Clear Debug";
             this.debug_button.UseVisualStyleBackColor = false;
-            this.debug_button.Click += new System.EventHandler(this.button1_Click);
+            this.debug_button.Click += new System.EventHandler(this.debug_button_Click);
             // 
             // backgroundWorker1
             // 
@@ -1548,7 +1548,7 @@ namespace WindowsApplication3
         private System.Windows.Forms.ToolStripMenuItem loadFromFileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem reinitializeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem interfaceToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem deviceToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem Device703ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem Device720ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uSBToolStripMenuItem720;
@@ -1577,17 +1577,17 @@ namespace WindowsApplication3
         private System.Windows.Forms.ToolStripMenuItem TxmrToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem StereoToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem MonoToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem rBSRBDSToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem rDSRBDSToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem rBDSUSAMexCandaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem rDSEuropeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem headerToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem headeryesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem headernoToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem HelpToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem readOnStartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem manualToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem useToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.Label TATIME_label;
         private System.Windows.Forms.TextBox TATIME;
         private System.Windows.Forms.Label TATIME_s_label;

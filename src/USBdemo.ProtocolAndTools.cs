@@ -25,7 +25,7 @@ namespace WindowsApplication3
                 ClearAF_Click(null, null);
                 // Reset so that a text with no valid REV line leaves the firmware revision empty.
                 firmware_REV = "";
-                string list, get;
+                string key, value;
                 int pos;
                 string input;
                 StringReader settings_file = new StringReader(input_string);
@@ -35,24 +35,24 @@ namespace WindowsApplication3
                 {
                     input = settings_file.ReadLine();
                     // An '=' only counts as the key separator when at least two characters come
-                    // before it. Otherwise pos is 0, list is empty, no case matches, and the line
+                    // before it. Otherwise pos is 0, key is empty, no case matches, and the line
                     // is ignored.
                     if (input.IndexOf('=') > 1) { pos = input.IndexOf('=') + 1; }
                     else { pos = 0; }
                     // The key keeps its trailing '=', so the case labels must include it, as in
                     // "PI=".
-                    list = input.Substring(0, pos);
-                    get = input.Substring(pos, input.Length - pos);
+                    key = input.Substring(0, pos);
+                    value = input.Substring(pos, input.Length - pos);
 
                     // The bar advances one step per line read and stops at its Maximum.
                     if (toolStripProgressBar1.Value < toolStripProgressBar1.Maximum) toolStripProgressBar1.Value += 1;
-                    switch (list)
+                    switch (key)
                     {
                         case "PI=":
                             {
-                                if (get.Length <= PI.MaxLength)
+                                if (value.Length <= PI.MaxLength)
                                 {
-                                    PI.Text = get;
+                                    PI.Text = value;
                                     // Called by hand because setting Text from code raises no key
                                     // event, and that handler must see the new value.
                                     PI_KeyUp(null, null);
@@ -61,17 +61,17 @@ namespace WindowsApplication3
                             }
                         case "PS=":
                             {
-                                if (get.Length <= PS.MaxLength) PS.Text = get;
+                                if (value.Length <= PS.MaxLength) PS.Text = value;
                                 break;
                             }
                         case "HEADER=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     headeryesToolStripMenuItem.Checked = true;
                                     headernoToolStripMenuItem.Checked = false;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     headeryesToolStripMenuItem.Checked = false;
                                     headernoToolStripMenuItem.Checked = true;
@@ -80,20 +80,20 @@ namespace WindowsApplication3
                             }
                         case "TP=":
                             {
-                                if (get == "1") TP.Checked = true;
-                                else if (get == "0") TP.Checked = false;
+                                if (value == "1") TP.Checked = true;
+                                else if (value == "0") TP.Checked = false;
                                 break;
                             }
                         case "DI=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     StereoToolStripMenuItem.Checked = true;
                                     // Mono is always the opposite of Stereo.
                                     MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
 
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     StereoToolStripMenuItem.Checked = false;
                                     MonoToolStripMenuItem.Checked = !StereoToolStripMenuItem.Checked;
@@ -130,28 +130,28 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    get = get.ToUpper();
-                                    if (get.EndsWith("MHZ"))
-                                        get = get.Remove(get.Length - 3);
+                                    value = value.ToUpper();
+                                    if (value.EndsWith("MHZ"))
+                                        value = value.Remove(value.Length - 3);
                                     // Frequency text becomes a list index. For example "87.6MHz"
                                     // is upper-cased, loses "MHZ", then loses the decimal point at
                                     // Length-2 to give 876, and 876 - 876 = 0. "107.9" gives 1079,
                                     // which is index 203. Values that fail to parse or fall
                                     // outside the list throw, and the catch ignores them.
-                                    AF.SetItemChecked(Convert.ToUInt16(get.Remove(get.Length - 2, 1)) - 876, true);
+                                    AF.SetItemChecked(Convert.ToUInt16(value.Remove(value.Length - 2, 1)) - 876, true);
                                 }
                                 catch (Exception) { }
                                 break;
                             }
                         case "MS=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     MusicToolStripMenuItem.Checked = true;
                                     // Talk is always the opposite of Music.
                                     TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     MusicToolStripMenuItem.Checked = false;
                                     TalkToolStripMenuItem.Checked = !MusicToolStripMenuItem.Checked;
@@ -160,42 +160,42 @@ namespace WindowsApplication3
                             }
                         case "DPS=":
                             {
-                                if (get.Length <= DPS.MaxLength) DPS.Text = get;
+                                if (value.Length <= DPS.MaxLength) DPS.Text = value;
                                 break;
                             }
                         case "PTY=":
                             {
-                                try { PTY.SelectedIndex = Convert.ToByte(get); }
+                                try { PTY.SelectedIndex = Convert.ToByte(value); }
                                 catch (Exception) { }
                                 break;
                             }
                         case "PTYN=":
                             {
-                                if (get.Length <= PTYN.MaxLength) PTYN.Text = get;
+                                if (value.Length <= PTYN.MaxLength) PTYN.Text = value;
                                 break;
                             }
                         case "USA=":
                             {
                                 // These menu handlers are called directly, so loading the value
                                 // has the same effect as the user picking that region.
-                                if (get == "1") rBDSUSAMexCandaToolStripMenuItem_Click(null, null);
-                                else if (get == "0") rDSEuropeToolStripMenuItem_Click(null, null);
+                                if (value == "1") rBDSUSAMexCandaToolStripMenuItem_Click(null, null);
+                                else if (value == "0") rDSEuropeToolStripMenuItem_Click(null, null);
                                 break;
                             }
                         case "DPSS=":
                             {
-                                try { DPSS.SelectedIndex = Convert.ToByte(get); }
+                                try { DPSS.SelectedIndex = Convert.ToByte(value); }
                                 catch (Exception) { }
                                 break;
                             }
                         case "TEXT=":
                             {
-                                if (get.Length <= Radiotext.MaxLength) Radiotext.Text = get;
+                                if (value.Length <= Radiotext.MaxLength) Radiotext.Text = value;
                                 break;
                             }
                         case "DRTS=":
                             {
-                                try { DRTS.SelectedIndex = Convert.ToByte(get); }
+                                try { DRTS.SelectedIndex = Convert.ToByte(value); }
                                 catch (Exception) { }
                                 break;
                             }
@@ -206,7 +206,7 @@ namespace WindowsApplication3
                                     // The port is closed before BaudRate is changed, and
                                     // serial_set records that a new speed was applied. A failed
                                     // conversion leaves both SPEED and the port as they were.
-                                    SPEED = SPEEDStringtoByte(get);
+                                    SPEED = SPEEDStringtoByte(value);
                                     if (serialPort1.IsOpen)
                                         serialPort1.Close();
                                     serialPort1.BaudRate = SPEEDBytetoInt(SPEED);
@@ -220,25 +220,25 @@ namespace WindowsApplication3
                                 try
                                 {
                                     // The 703 and 720 list block (8) as entry 2, as their USB READ does.
-                                    if ((get == "8") && !Device730ToolStripMenuItem.Checked) Parse.SelectedIndex = 2;
-                                    else Parse.SelectedIndex = Convert.ToByte(get);
+                                    if ((value == "8") && !Device730ToolStripMenuItem.Checked) Parse.SelectedIndex = 2;
+                                    else Parse.SelectedIndex = Convert.ToByte(value);
                                 }
                                 catch (Exception) { }
                                 break;
                             }
                         case "TATIME=":
                             {
-                                if (get.Length <= TATIME.MaxLength)
+                                if (value.Length <= TATIME.MaxLength)
                                 {
-                                    TATIME.Text = get;
+                                    TATIME.Text = value;
                                     TATIME_KeyUp(null, null);
                                 }
                                 break;
                             }
                         case "HELP=":
                             {
-                                if (get == "1") HelpToolStripMenuItem1.Checked = true;
-                                else if (get == "0") HelpToolStripMenuItem1.Checked = false;
+                                if (value == "1") HelpToolStripMenuItem1.Checked = true;
+                                else if (value == "0") HelpToolStripMenuItem1.Checked = false;
                                 // Runs even when the value is neither "0" nor "1", so the help
                                 // state is reapplied from the current check mark.
                                 HelpToolStripMenuItem1_CheckedChanged(null, null);
@@ -246,7 +246,7 @@ namespace WindowsApplication3
                             }
                         case "DPSDEFAULT=":
                             {
-                                if (get.Length <= DPS_SIZE) DPSDEFAULT = get;
+                                if (value.Length <= DPS_SIZE) DPSDEFAULT = value;
                                 break;
                             }
                         case "DPSTIMER=":
@@ -255,8 +255,8 @@ namespace WindowsApplication3
                                 {
                                     // Accepted from 0 up to 255. Text that is not a number throws
                                     // and is ignored.
-                                    if (Convert.ToInt32(get) <= 255)
-                                        DPSTIMER = get;
+                                    if (Convert.ToInt32(value) <= 255)
+                                        DPSTIMER = value;
                                 }
                                 catch
                                 {
@@ -265,15 +265,15 @@ namespace WindowsApplication3
                             }
                         case "RTDEFAULT=":
                             {
-                                if (get.Length <= 64) RTDEFAULT = get;
+                                if (value.Length <= 64) RTDEFAULT = value;
                                 break;
                             }
                         case "RTTIMER=":
                             {
                                 try
                                 {
-                                    if (Convert.ToInt32(get) <= 255)
-                                        RTTIMER = get;
+                                    if (Convert.ToInt32(value) <= 255)
+                                        RTTIMER = value;
                                 }
                                 catch
                                 {
@@ -299,7 +299,7 @@ namespace WindowsApplication3
                                 try
                                 {
 
-                                    switch (get)
+                                    switch (value)
                                     {
                                         case "0":
                                             CT_combobox.SelectedIndex = 0;
@@ -319,35 +319,35 @@ namespace WindowsApplication3
                             }
                         case "IP=":
                             {
-                                if (get.Length <= IP.MaxLength)
+                                if (value.Length <= IP.MaxLength)
                                 {
-                                    IP.Text = get;
+                                    IP.Text = value;
                                 }
                                 break;
                             }
                         case "GATEWAY=":
                             {
-                                if (get.Length <= GATEWAY.MaxLength)
+                                if (value.Length <= GATEWAY.MaxLength)
                                 {
-                                    GATEWAY.Text = get;
+                                    GATEWAY.Text = value;
                                 }
                                 break;
                             }
                         case "SUBNET=":
                             {
-                                if (get.Length <= SUBNET.MaxLength)
+                                if (value.Length <= SUBNET.MaxLength)
                                 {
-                                    SUBNET.Text = get;
+                                    SUBNET.Text = value;
                                 }
                                 break;
                             }
                         case "DHCP=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     DHCP.Checked = true;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     DHCP.Checked = false;
                                 }
@@ -356,17 +356,17 @@ namespace WindowsApplication3
                         // DNS1 and DNS both fill the same DNS box.
                         case "DNS1=":
                             {
-                                if (get.Length <= DNS.MaxLength)
+                                if (value.Length <= DNS.MaxLength)
                                 {
-                                    DNS.Text = get;
+                                    DNS.Text = value;
                                 }
                                 break;
                             }
                         case "DNS=":
                             {
-                                if (get.Length <= DNS.MaxLength)
+                                if (value.Length <= DNS.MaxLength)
                                 {
-                                    DNS.Text = get;
+                                    DNS.Text = value;
                                 }
                                 break;
                             }
@@ -377,9 +377,9 @@ namespace WindowsApplication3
                                     // A value that fits the box is parsed as UInt16, which rejects
                                     // anything above 65535, and written back in normalised form,
                                     // so "0080" becomes "80".
-                                    if ((get.Length <= PORT1.MaxLength))
+                                    if ((value.Length <= PORT1.MaxLength))
                                     {
-                                        pos = Convert.ToUInt16(get);
+                                        pos = Convert.ToUInt16(value);
                                         PORT1.Text = pos.ToString();
                                     }
                                     else
@@ -388,9 +388,9 @@ namespace WindowsApplication3
                                         // its first space. For example "10001 TCP" gives 10001.
                                         // With no space present, Substring throws and the value is
                                         // ignored.
-                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT1.MaxLength))
+                                        if ((value.Substring(0, value.IndexOf(' ')).Length <= PORT1.MaxLength))
                                         {
-                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            pos = Convert.ToUInt16(value.Substring(0, value.IndexOf(' ')));
                                             PORT1.Text = pos.ToString();
                                         }
                                     }
@@ -404,16 +404,16 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    if ((get.Length <= PORT2.MaxLength))
+                                    if ((value.Length <= PORT2.MaxLength))
                                     {
-                                        pos = Convert.ToUInt16(get);
+                                        pos = Convert.ToUInt16(value);
                                         PORT2.Text = pos.ToString();
                                     }
                                     else
                                     {
-                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT2.MaxLength))
+                                        if ((value.Substring(0, value.IndexOf(' ')).Length <= PORT2.MaxLength))
                                         {
-                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            pos = Convert.ToUInt16(value.Substring(0, value.IndexOf(' ')));
                                             PORT2.Text = pos.ToString();
                                         }
                                     }
@@ -427,16 +427,16 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    if ((get.Length <= PORT3.MaxLength))
+                                    if ((value.Length <= PORT3.MaxLength))
                                     {
-                                        pos = Convert.ToUInt16(get);
+                                        pos = Convert.ToUInt16(value);
                                         PORT3.Text = pos.ToString();
                                     }
                                     else
                                     {
-                                        if ((get.Substring(0, get.IndexOf(' ')).Length <= PORT3.MaxLength))
+                                        if ((value.Substring(0, value.IndexOf(' ')).Length <= PORT3.MaxLength))
                                         {
-                                            pos = Convert.ToUInt16(get.Substring(0, get.IndexOf(' ')));
+                                            pos = Convert.ToUInt16(value.Substring(0, value.IndexOf(' ')));
                                             PORT3.Text = pos.ToString();
                                         }
                                     }
@@ -450,7 +450,7 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    switch (get)
+                                    switch (value)
                                     {
                                         case "0":
                                             ECHO_comboBox.SelectedIndex = 0;
@@ -470,11 +470,11 @@ namespace WindowsApplication3
                             }
                         case "RDS=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     RDSenable.Checked = true;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     RDSenable.Checked = false;
                                 }
@@ -482,11 +482,11 @@ namespace WindowsApplication3
                             }
                         case "SCHEDULE=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     schedule_enabled = true;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     schedule_enabled = false;
                                 }
@@ -496,8 +496,8 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    if (Convert.ToInt32(get) <= 60)
-                                        delay_textbox.Text = get;
+                                    if (Convert.ToInt32(value) <= 60)
+                                        delay_textbox.Text = value;
                                 }
                                 catch
                                 {
@@ -508,18 +508,18 @@ namespace WindowsApplication3
                             {
                                 // Only a first character from '0' to '3' is taken as the mode
                                 // number; an empty value is skipped.
-                                if ((get.Length > 0) && (get[0] >= '0') && (get[0] <= '3'))
-                                    DynDNS_mode = get[0] - '0';
+                                if ((value.Length > 0) && (value[0] >= '0') && (value[0] <= '3'))
+                                    DynDNS_mode = value[0] - '0';
                                 break;
                             }
                         case "DynDNSHost=":
                             {
-                                DynDNS_Host = get;
+                                DynDNS_Host = value;
                                 break;
                             }
                         case "DynDNSUser=":
                             {
-                                DynDNS_User = get;
+                                DynDNS_User = value;
                                 break;
                             }
                         // The password is not loaded from the device, so DynDNS_Pass keeps its
@@ -531,7 +531,7 @@ namespace WindowsApplication3
                         case "UECP=":
                             {
                                 // Read as the single hex digit that Get_send_string writes.
-                                UECPdata = Convert.ToByte(get, 16);
+                                UECPdata = Convert.ToByte(value, 16);
                                 break;
                             }
                         case "RDS LEVEL=":
@@ -539,13 +539,13 @@ namespace WindowsApplication3
                                 // The current label text is kept in RDSlevel_label_backup before
                                 // the label shows the device's level.
                                 RDSlevel_label_backup = RDSlevel_label.Text;
-                                RDSlevel_label.Text = "RDS Level=" + get;
+                                RDSlevel_label.Text = "RDS Level=" + value;
                                 break;
                             }
                         case "SITE=":
                             {
                                 // The site address is accepted from 0 to 1023.
-                                try { if ((Convert.ToInt32(get) <= 1023) && (Convert.ToInt32(get) >= 0)) UECP_Site_Address = get; }
+                                try { if ((Convert.ToInt32(value) <= 1023) && (Convert.ToInt32(value) >= 0)) UECP_Site_Address = value; }
                                 catch { }
                                 break;
                             }
@@ -554,9 +554,9 @@ namespace WindowsApplication3
                                 try
                                 {
                                     // The encoder address is accepted from 0 to 63.
-                                    if ((Convert.ToInt32(get) <= 63) && (Convert.ToInt32(get) >= 0))
+                                    if ((Convert.ToInt32(value) <= 63) && (Convert.ToInt32(value) >= 0))
                                     {
-                                        UECP_Encoder_Address = get;
+                                        UECP_Encoder_Address = value;
                                     }
                                 }
                                 catch { }
@@ -569,7 +569,7 @@ namespace WindowsApplication3
                                     // Six two-digit fields spaced three characters apart, as in
                                     // "01,02,03,04,05,06". If any field fails, all six are zeroed.
                                     for (pos = 0; pos < 6; pos++)
-                                        RTP_command[pos] = Convert.ToInt32(get.Substring(pos * 3, 2));
+                                        RTP_command[pos] = Convert.ToInt32(value.Substring(pos * 3, 2));
                                 }
                                 catch
                                 {
@@ -583,7 +583,7 @@ namespace WindowsApplication3
                                 try
                                 {
                                     for (pos = 0; pos < 6; pos++)
-                                        RTPDEFAULT_command[pos] = Convert.ToInt32(get.Substring(pos * 3, 2));
+                                        RTPDEFAULT_command[pos] = Convert.ToInt32(value.Substring(pos * 3, 2));
                                 }
                                 catch
                                 {
@@ -599,8 +599,8 @@ namespace WindowsApplication3
                                     // The expected form is one hex digit, a separator and four hex
                                     // digits, as in "A,1234". A parse failure falls back to 0x0A
                                     // and 0x0000.
-                                    RTPCFG_command[0] = Convert.ToUInt16(get.Substring(0, 1), 16);
-                                    RTPCFG_command[1] = Convert.ToUInt16(get.Substring(2, 4), 16);
+                                    RTPCFG_command[0] = Convert.ToUInt16(value.Substring(0, 1), 16);
+                                    RTPCFG_command[1] = Convert.ToUInt16(value.Substring(2, 4), 16);
                                 }
                                 catch
                                 {
@@ -612,14 +612,14 @@ namespace WindowsApplication3
                         case "RTPRUN=":
                             {
                                 // Accepted from 0 to 2.
-                                try { if (Convert.ToUInt16(get) <= 2) RTPRUN = get; }
+                                try { if (Convert.ToUInt16(value) <= 2) RTPRUN = value; }
                                 catch { }
                                 break;
                             }
                         case "RTPTOG=":
                             {
                                 // Accepted from 0 to 3.
-                                try { if (Convert.ToUInt16(get) <= 3) RTPTOG = get; }
+                                try { if (Convert.ToUInt16(value) <= 3) RTPTOG = value; }
                                 catch { }
                                 break;
                             }
@@ -627,7 +627,7 @@ namespace WindowsApplication3
                             {
                                 // The first three characters must read as a number no greater than
                                 // 9.9, such as "3.4". The whole text is then kept.
-                                try { if (Convert.ToDouble(get.Substring(0, 3), System.Globalization.CultureInfo.InvariantCulture) <= 9.9) firmware_REV = get; }
+                                try { if (Convert.ToDouble(value.Substring(0, 3), System.Globalization.CultureInfo.InvariantCulture) <= 9.9) firmware_REV = value; }
                                 catch { }
                                 break;
                             }
@@ -636,24 +636,24 @@ namespace WindowsApplication3
                             {
                                 try
                                 {
-                                    get = get.ToUpper();
+                                    value = value.ToUpper();
                                     // The expected form is "ddd,n,hhhhhhhhhhhh": three digits, a
                                     // comma, a digit from 1 to 9, a comma, then twelve hex digits.
                                     // A string that is too short throws, and the error is shown in
                                     // a message box.
-                                    if ((Convert.ToInt32(get.Substring(0, 3)) <= 999) && (get[3] == ',') && ((char.IsDigit(get[4]) && (get[4] != '0'))) && (get[5] == ','))
+                                    if ((Convert.ToInt32(value.Substring(0, 3)) <= 999) && (value[3] == ',') && ((char.IsDigit(value[4]) && (value[4] != '0'))) && (value[5] == ','))
                                     {
                                         for (pos = 6; pos < 6 + 6 * 2; pos++)
                                         {
-                                            // Any non-hex character among the twelve sets get to
+                                            // Any non-hex character among the twelve sets value to
                                             // null, which blocks storing it.
-                                            if (((get[pos] >= 'A') && (get[pos] <= 'F')) || char.IsDigit(get[pos])) { }
-                                            else { get = null; break; }
+                                            if (((value[pos] >= 'A') && (value[pos] <= 'F')) || char.IsDigit(value[pos])) { }
+                                            else { value = null; break; }
                                         }
-                                        if (get != null)
+                                        if (value != null)
                                         {
-                                            if (list == "ODA1=") ODA1 = get;
-                                            else ODA2 = get;
+                                            if (key == "ODA1=") ODA1 = value;
+                                            else ODA2 = value;
                                         }
                                     }
                                 }
@@ -665,11 +665,11 @@ namespace WindowsApplication3
                             }
                         case "ONEWAY=":
                             {
-                                if (get == "1")
+                                if (value == "1")
                                 {
                                     oneway_link = true;
                                 }
-                                else if (get == "0")
+                                else if (value == "0")
                                 {
                                     oneway_link = false;
                                 }
@@ -680,7 +680,7 @@ namespace WindowsApplication3
                                 // Several device codes share one handler. 0 and 1 select the 720
                                 // USB handler, 2, 3 and any other value select the 730 USB
                                 // handler, 4 to 6 select TCP port 1, and 7 selects the 703.
-                                switch (get)
+                                switch (value)
                                 {
                                     case "0":
                                         {
@@ -1620,7 +1620,7 @@ namespace WindowsApplication3
         /// <summary>
         /// The "Clear Debug" button: empties the debug box.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void debug_button_Click(object sender, EventArgs e)
         {
             Debug_textbox.Text = "";
         }

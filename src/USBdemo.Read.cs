@@ -23,7 +23,7 @@ namespace WindowsApplication3
             bool doneread = false;
             // Saved so the port text can be put back at the very end, after Set_data or the other
             // loaders may have changed it.
-            string oldrwipfield = RW_port.Text;
+            string old_RW_port_text = RW_port.Text;
 
             // The busy check runs before anything else so a second click during a read returns
             // without touching the controls or timers.
@@ -912,7 +912,7 @@ namespace WindowsApplication3
             // timer2 is started only when TA is checked, so the RD=0x1A replies do not flood the
             // link during the read.
             if (TA.Checked) timer2.Enabled = true;//turned off to avoid RD=0x1A response spam
-            RW_port.Text = oldrwipfield;
+            RW_port.Text = old_RW_port_text;
         }//end Read_Click()
     }    
 }

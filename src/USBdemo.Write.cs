@@ -43,7 +43,7 @@ namespace WindowsApplication3
             toolStripProgressBar1.Maximum = send_end;
 
 
-            UInt16 test;
+            UInt16 pi_code;
             string temps = "";
 
             // The timers are stopped so their ticks cannot touch the same port or buffer in the
@@ -70,11 +70,11 @@ namespace WindowsApplication3
                     // PI is parsed as hex. Empty or invalid text throws, and the catch then sends
                     // 0 and shows "0000" in the field. For example, "C201" is sent as the two
                     // bytes 0xC2 and 0x01, high byte first.
-                    test = UInt16.Parse(PI.Text, System.Globalization.NumberStyles.AllowHexSpecifier);
-                    if (test == 0)
+                    pi_code = UInt16.Parse(PI.Text, System.Globalization.NumberStyles.AllowHexSpecifier);
+                    if (pi_code == 0)
                         PI.Text = "0000";
                 }
-                catch (System.SystemException) { test = 0; PI.Text = "0000"; }
+                catch (System.SystemException) { pi_code = 0; PI.Text = "0000"; }
 
                 i = 0;
                 // In the Parse combo, index 2 is sent as the value 8. Every other index is sent
@@ -85,8 +85,8 @@ namespace WindowsApplication3
                 // The 703 stores DPSS as index + 1, while the 720 path stores the raw index.
                 usb_int.stuff[i++] = Convert.ToByte(DPSS.SelectedIndex + 1);
                 usb_int.stuff[i++] = Convert.ToByte(rBDSUSAMexCandaToolStripMenuItem.Checked);
-                usb_int.stuff[i++] = (byte)(test >> 8);
-                usb_int.stuff[i++] = (byte)(test & 0xff);
+                usb_int.stuff[i++] = (byte)(pi_code >> 8);
+                usb_int.stuff[i++] = (byte)(pi_code & 0xff);
                 usb_int.stuff[i++] = (byte)PTY.SelectedIndex;
                 usb_int.stuff[i++] = Convert.ToByte(MusicToolStripMenuItem.Checked);
                 usb_int.stuff[i++] = Convert.ToByte(StereoToolStripMenuItem.Checked);
@@ -182,16 +182,16 @@ namespace WindowsApplication3
 
                     try
                     {
-                        test = UInt16.Parse(PI.Text, System.Globalization.NumberStyles.AllowHexSpecifier);
-                        if (test == 0) PI.Text = "0000";
+                        pi_code = UInt16.Parse(PI.Text, System.Globalization.NumberStyles.AllowHexSpecifier);
+                        if (pi_code == 0) PI.Text = "0000";
                     }
-                    catch (System.SystemException) { test = 0; PI.Text = "0000"; }
+                    catch (System.SystemException) { pi_code = 0; PI.Text = "0000"; }
 
                     // This reuses the buffer without clearing it. Slots 0-1 are overwritten with
                     // PI, and bytes past 9 still hold data from the previous block, but only 10
                     // bytes are sent.
-                    usb_int.stuff[0] = (byte)(test >> 8);
-                    usb_int.stuff[1] = (byte)(test & 0xff);
+                    usb_int.stuff[0] = (byte)(pi_code >> 8);
+                    usb_int.stuff[1] = (byte)(pi_code & 0xff);
 
                     for (i = 0; i < 8; i++)
                     {
@@ -917,14 +917,14 @@ namespace WindowsApplication3
                                 // SPECIAL RF ECHO
                                 if (temps.StartsWith("RDSlevel="))
                                 {
-                                    string extra_temps = "";
+                                    string level_reply = "";
                                     Thread.Sleep(100);
-                                    if (serialPort1.BytesToRead > 0) extra_temps = serialPort1.ReadExisting();
-                                    Debug_textbox.Text += extra_temps;
+                                    if (serialPort1.BytesToRead > 0) level_reply = serialPort1.ReadExisting();
+                                    Debug_textbox.Text += level_reply;
                                     // On serial, RDS level is only checked on a two-way link with
                                     // echo index other than 2. In those cases a missing "OK"
                                     // reverts the label.
-                                    if (!oneway_link && (ECHO_comboBox.SelectedIndex != 2) && !extra_temps.Contains("OK"))
+                                    if (!oneway_link && (ECHO_comboBox.SelectedIndex != 2) && !level_reply.Contains("OK"))
                                     {
                                         RDSlevel_label.Text = RDSlevel_label_backup;
                                         MessageBox.Show(RevA_warning);

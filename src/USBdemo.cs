@@ -191,8 +191,8 @@ namespace WindowsApplication3
         private void USBdemo_Load(System.Object sender, System.EventArgs e)
         {
             int i;
-            bool NewRegistry = false;
-            int x = 0;
+            bool settings_valid = false;
+            int load_step = 0;
 
             #region	 Set Screen Displays with DPI scaling 
 
@@ -225,8 +225,8 @@ namespace WindowsApplication3
             }
             update_LoadingForm(1);
 
-            //Test if this is the only copy in execution
-            if (usb_interface.duplicate_found == 1)
+            //Stop if the USB driver file could not be extracted
+            if (usb_interface.dll_extract_failed == 1)
             {
                 // Close does not return from this method, so loading ends here as well. No
                 // setting was loaded, so closing must not save the form's blank ones over them.
@@ -264,12 +264,12 @@ namespace WindowsApplication3
             //read Retistry and initialize GUI
             try
             {
-                // NewRegistry is true only when a saved VALID marker equals VALID_string. A
+                // settings_valid is true only when a saved VALID marker equals VALID_string. A
                 // missing key gives null and fails the test, and a read error leaves it false,
                 // which leads to the default branch.
                 if ((string)Application.UserAppDataRegistry.GetValue("VALID") == VALID_string)
                 {
-                    NewRegistry = true;
+                    settings_valid = true;
                 }
             }
             catch (SystemException)
@@ -281,7 +281,7 @@ namespace WindowsApplication3
             // Registry values are cast straight to int or string, so a missing or wrongly typed
             // value throws. That jumps to the catch block that loads factory defaults and skips
             // every value after it.
-            if (NewRegistry)
+            if (settings_valid)
             {
                 update_LoadingForm(5);
                 serial_set = false;
@@ -463,12 +463,12 @@ namespace WindowsApplication3
                     }
 
                     update_LoadingForm(50);
-                    // From here x is bumped after each read, so its value shows how far loading
-                    // got: 50s for station data, 200s for DynDNS, 250 for AF, 300s for networking.
-                    // The catch block never reads it.
-                    x = 50;
+                    // From here load_step is bumped after each read, so its value shows how far
+                    // loading got: 50s for station data, 200s for DynDNS, 250 for AF, 300s for
+                    // networking. The catch block never reads it.
+                    load_step = 50;
                     rBDSUSAMexCandaToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("USA"));
-                    x++;
+                    load_step++;
                     // Only one region handler is run, so the menu items for the other region are
                     // set by that handler and not here.
                     if (rBDSUSAMexCandaToolStripMenuItem.Checked)
@@ -479,104 +479,104 @@ namespace WindowsApplication3
                     {
                         rDSEuropeToolStripMenuItem_Click(null, null);
                     }
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
 
                     DPS.Text = (string)Application.UserAppDataRegistry.GetValue("DPS");
-                    x++;
+                    load_step++;
 
                     DPSDEFAULT = (string)Application.UserAppDataRegistry.GetValue("DPSDEFAULT");
-                    x++;
+                    load_step++;
 
                     RTDEFAULT = (string)Application.UserAppDataRegistry.GetValue("RTDEFAULT");
-                    x++;
+                    load_step++;
 
                     DPSTIMER = (string)Application.UserAppDataRegistry.GetValue("DPSTIMER");
-                    x++;
+                    load_step++;
 
                     RTTIMER = (string)Application.UserAppDataRegistry.GetValue("RTTIMER");
-                    x++;
+                    load_step++;
 
                     Parse.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("PARSE");
-                    x++;
+                    load_step++;
 
                     PS.Text = (string)Application.UserAppDataRegistry.GetValue("PS");
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
 
                     DPSS.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("DPSS");
-                    x++;
+                    load_step++;
 
                     Radiotext.Text = (string)Application.UserAppDataRegistry.GetValue("TEXT");
-                    x++;
+                    load_step++;
 
                     DRTS.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("DRTS");
-                    x++;
+                    load_step++;
 
                     PI.Text = (string)Application.UserAppDataRegistry.GetValue("PI");
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
 
                     PTY.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("PTY");
-                    x++;
+                    load_step++;
 
                     this.MusicToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("MS"));
-                    x++;
+                    load_step++;
 
                     this.StereoToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("DI"));
-                    x++;
+                    load_step++;
 
                     this.TP.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("TP"));
-                    x++;
+                    load_step++;
 
                     this.TATIME.Text = (string)Application.UserAppDataRegistry.GetValue("TATIME");
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
 
                     this.headeryesToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("HEADER"));
-                    x++;
+                    load_step++;
 
                     // The no-header menu item is always the opposite of the yes-header item, so
                     // only one header key is stored.
                     this.headernoToolStripMenuItem.Checked = !this.headeryesToolStripMenuItem.Checked;
 
                     this.HelpToolStripMenuItem1.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("HELP"));
-                    x++;
+                    load_step++;
 
                     // Runs the help-change handler directly, because setting Checked in code
                     // before this point does not apply the help display by itself.
                     HelpToolStripMenuItem1_CheckedChanged(null, null);
-                    x++;
+                    load_step++;
 
                     this.schedule_enabled = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("SCHEDULE_EN"));
-                    x++;
+                    load_step++;
 
                     // The stored value is a DWORD, so it is unboxed as int and then narrowed;
                     // values above 255 keep only the low byte.
                     this.UECPdata = (byte)(int)Application.UserAppDataRegistry.GetValue("UECP");
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
 
                     #region Read in DynDNS and network password settings
-                    x = 200;
+                    load_step = 200;
                     DynDNS_mode = (int)Application.UserAppDataRegistry.GetValue("DynDNS");
-                    x++;
+                    load_step++;
                     DynDNS_Host = (string)Application.UserAppDataRegistry.GetValue("DynDNSHost");
-                    x++;
+                    load_step++;
                     DynDNS_User = (string)Application.UserAppDataRegistry.GetValue("DynDNSUser");
-                    x++;
+                    load_step++;
                     DynDNS_Pass = (string)Application.UserAppDataRegistry.GetValue("DynDNSPass");
-                    x++;
+                    load_step++;
                     NETPASS = (string)Application.UserAppDataRegistry.GetValue("NETPASS");
-                    x++;
+                    load_step++;
                     PTYN.Text = (string)Application.UserAppDataRegistry.GetValue("PTYN");
-                    x++;
+                    load_step++;
 
                     update_LoadingForm(5);
 
                     #endregion
 
-                    x = 250;
+                    load_step = 250;
                     for (i = 1; i <= 25; i++)
                     {
                         // Each of the 25 AF slots holds a 1-based index into the frequency list,
@@ -589,55 +589,55 @@ namespace WindowsApplication3
                     }
                     update_LoadingForm(5);
 
-                    x = 300;
+                    load_step = 300;
 
                     #region Networking tab
                     this.CT_combobox.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("CT");
-                    x++;
+                    load_step++;
                     this.IP.Text = (string)Application.UserAppDataRegistry.GetValue("IP");
-                    x++;
+                    load_step++;
                     this.GATEWAY.Text = (string)Application.UserAppDataRegistry.GetValue("GATEWAY");
-                    x++;
+                    load_step++;
                     this.SUBNET.Text = (string)Application.UserAppDataRegistry.GetValue("SUBNET");
-                    x++;
+                    load_step++;
                     this.DHCP.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("DHCP"));
-                    x++;
+                    load_step++;
                     this.DNS.Text = (string)Application.UserAppDataRegistry.GetValue("DNS");
-                    x++;
+                    load_step++;
                     update_LoadingForm(5);
                     this.PORT1.Text = (string)Application.UserAppDataRegistry.GetValue("PORT1");
-                    x++;
+                    load_step++;
                     this.PORT2.Text = (string)Application.UserAppDataRegistry.GetValue("PORT2");
-                    x++;
+                    load_step++;
                     this.PORT3.Text = (string)Application.UserAppDataRegistry.GetValue("PORT3");
-                    x++;
+                    load_step++;
                     this.ECHO_comboBox.SelectedIndex = (int)Application.UserAppDataRegistry.GetValue("ECHO");
-                    x++;
+                    load_step++;
                     this.RDSenable.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("RDSenable"));
-                    x++;
+                    load_step++;
                     this.IP_readwrite.Text = (string)Application.UserAppDataRegistry.GetValue("IP_readwrite");
-                    x++;
+                    load_step++;
                     this.RW_port.Text = (string)Application.UserAppDataRegistry.GetValue("RW_port");
-                    x++;
+                    load_step++;
 
                     readOnStartToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("ReadOnStart"));
-                    x++;
+                    load_step++;
 
                     // The debug keys get their own catch, so a missing debug key leaves the debug
                     // menu as it is and loading goes on.
                     try
                     {
                         debugToolStripMenuItem.Visible = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("DEBUG1"));
-                        x++;
+                        load_step++;
                         debugToolStripMenuItem.Checked = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("DEBUG2"));
-                        x++;
+                        load_step++;
                     }
                     catch { }
 
                     this.RDSlevel_label.Text = (string)Application.UserAppDataRegistry.GetValue("RDSLLEVEL");
-                    x++;
+                    load_step++;
                     this.delay_textbox.Text = (string)Application.UserAppDataRegistry.GetValue("DELAY");
-                    x++;
+                    load_step++;
                     #endregion
 
                     update_LoadingForm(5);
@@ -648,40 +648,40 @@ namespace WindowsApplication3
                         // and RTPCFG1, which match the array sizes used here.
                         RTP_command[i] = (int)Application.UserAppDataRegistry.GetValue("RTP" + i);
                     }
-                    x++;
+                    load_step++;
 
                     for (i = 0; i < 6; i++)
                     {
                         RTPDEFAULT_command[i] = (int)Application.UserAppDataRegistry.GetValue("RTPDEFAULT" + i);
                     }
-                    x++;
+                    load_step++;
 
                     for (i = 0; i < 2; i++)
                     {
                         RTPCFG_command[i] = (int)Application.UserAppDataRegistry.GetValue("RTPCFG" + i);
                     }
-                    x++;
+                    load_step++;
 
                     RTPRUN = (string)Application.UserAppDataRegistry.GetValue("RTPRUN");
-                    x++;
+                    load_step++;
 
                     RTPTOG = (string)Application.UserAppDataRegistry.GetValue("RTPTOG");
-                    x++;
+                    load_step++;
 
                     this.UECP_Site_Address = (string)Application.UserAppDataRegistry.GetValue("UECP_Site");
-                    x++;
+                    load_step++;
 
                     this.UECP_Encoder_Address = (string)Application.UserAppDataRegistry.GetValue("UECP_Encoder");
-                    x++;
+                    load_step++;
 
                     this.ODA1 = (string)Application.UserAppDataRegistry.GetValue("ODA1");
-                    x++;
+                    load_step++;
 
                     this.ODA2 = (string)Application.UserAppDataRegistry.GetValue("ODA2");
-                    x++;
+                    load_step++;
 
                     this.oneway_link = Convert.ToBoolean(Application.UserAppDataRegistry.GetValue("ONEWAY"));
-                    x++;
+                    load_step++;
 
                     #endregion
                     update_LoadingForm(5);

@@ -28,7 +28,7 @@ namespace WindowsApplication3.Tests
             Ui.Run(() =>
             {
                 App.ClearSettings();
-                usb_api.usb_interface.duplicate_found = 1;
+                usb_api.usb_interface.dll_extract_failed = 1;
                 try
                 {
                     USBdemo form = new USBdemo();
@@ -37,14 +37,14 @@ namespace WindowsApplication3.Tests
                     Assert.False(Reach.Get<Timer>(form, "timer1").Enabled);
                     Assert.False(Reach.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy);
                 }
-                finally { usb_api.usb_interface.duplicate_found = 0; }
+                finally { usb_api.usb_interface.dll_extract_failed = 0; }
 
                 USBdemo saved = App.Start();
                 Reach.Get<TextBox>(saved, "PS").Text = "KEEP";
                 saved.Close();
-                usb_api.usb_interface.duplicate_found = 1;
+                usb_api.usb_interface.dll_extract_failed = 1;
                 try { new USBdemo().Show(); }
-                finally { usb_api.usb_interface.duplicate_found = 0; }
+                finally { usb_api.usb_interface.dll_extract_failed = 0; }
                 Assert.Equal("KEEP", Reach.Text(App.Start(false), "PS"));
             });
         }

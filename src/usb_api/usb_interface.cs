@@ -11,7 +11,7 @@ namespace usb_api
         /// <summary>
         /// Set to 1 when the driver DLL could not be extracted.
         /// </summary>
-        public static int duplicate_found;
+        public static int dll_extract_failed;
 
         //Invoke explicit PInvoke calls for each function we want to import from the DLL
         [System.Runtime.InteropServices.DllImport("MPUSBAPI.dll", EntryPoint = "_MPUSBGetDLLVersion")]
@@ -295,12 +295,12 @@ namespace usb_api
             byte j;
             byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
             byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
-            uint eenie = 1;
-            byte meenie = 60;
+            uint receive_length = 1;
+            byte fragment_size = 60;
             // The first packet carries one byte more than the text: the command byte plus a
             // trailing byte, which is still zero from stackalloc. Once a fragment has been sent,
-            // miney drops to 1 and the closing packet has no extra byte.
-            byte miney = 2;
+            // extra_bytes drops to 1 and the closing packet has no extra byte.
+            byte extra_bytes = 2;
             try
             {
                 while (send_this.Length > 0)
@@ -310,28 +310,28 @@ namespace usb_api
                     // For example, 130 characters go out as packets of 61, 61 and 11 bytes, while
                     // 50 characters go out as one 52-byte packet. Each char is cast to byte, so
                     // only its low 8 bits are sent.
-                    if (send_this.Length < meenie)
+                    if (send_this.Length < fragment_size)
                     {
                         for (j = 0; j < send_this.Length; j++)
                         {
                             SendData[j + 1] = (byte)send_this[j];
                         }
 
-                        j = SendReceivePacket(SendData, (byte)(send_this.Length + miney), ReceiveData, &eenie);
+                        j = SendReceivePacket(SendData, (byte)(send_this.Length + extra_bytes), ReceiveData, &receive_length);
                         send_this = "";
                     }
                     else
                     {
-                        miney = 1;
+                        extra_bytes = 1;
                         //send the fragment
-                        for (j = 0; j < meenie; j++)
+                        for (j = 0; j < fragment_size; j++)
                         {
                             SendData[j + 1] = (byte)send_this[j];
                         }
-                        j = SendReceivePacket(SendData, (byte)(meenie + 1), ReceiveData, &eenie);
+                        j = SendReceivePacket(SendData, (byte)(fragment_size + 1), ReceiveData, &receive_length);
 
                         //update our local copy of the unsent data
-                        send_this = send_this.Substring(meenie, send_this.Length - meenie);
+                        send_this = send_this.Substring(fragment_size, send_this.Length - fragment_size);
                     }
                 }
             }
@@ -344,14 +344,14 @@ namespace usb_api
             byte j;
             byte* SendData = stackalloc byte[INPUT_PACKET_SIZE];
             byte* ReceiveData = stackalloc byte[INPUT_PACKET_SIZE];
-            uint eenie = 1;
+            uint receive_length = 1;
             string str = "";
             string lvl = "";
             string isp_lvl = "";
-            byte meenie = 0;
+            byte empty_reads = 0;
             try
             {
-                eenie = 1;
+                receive_length = 1;
 
                 SendData[MPUSB_COMMAND] = MPUSB_SEND;
 
@@ -366,7 +366,7 @@ namespace usb_api
                             SendData[j + 1] = (byte)send_this[j];
                         }
 
-                        j = SendReceivePacket(SendData, (byte)(send_this.Length + 2), ReceiveData, &eenie);
+                        j = SendReceivePacket(SendData, (byte)(send_this.Length + 2), ReceiveData, &receive_length);
                     }
                     else
                     {
@@ -385,27 +385,27 @@ namespace usb_api
                 Thread.Sleep(75);
                 //read until the expected reply arrives, at most 15 reads without data
                 while ((!str.Contains(until_this) || (!str.Contains(lvl) && !(str.Contains(isp_lvl))))
-                    && meenie < 15)
+                    && empty_reads < 15)
                 {
-                    for (j = 0; j < eenie; j++)
+                    for (j = 0; j < receive_length; j++)
                     {
                         ReceiveData[j] = 0;
                     }
                     // Each receive asks for up to a full 64-byte packet. The clearing loop above
                     // wipes only as many bytes as the previous read returned.
-                    eenie = INPUT_PACKET_SIZE;
+                    receive_length = INPUT_PACKET_SIZE;
                     SendData[MPUSB_COMMAND] = MPUSB_RECEIVE;
-                    j = SendReceivePacket(SendData, 1, ReceiveData, &eenie);
+                    j = SendReceivePacket(SendData, 1, ReceiveData, &receive_length);
                     // A failed transfer brings no bytes, whatever length it left behind.
-                    if (j != 1) eenie = 0;
-                    for (j = 0; j < eenie; j++)
+                    if (j != 1) receive_length = 0;
+                    for (j = 0; j < receive_length; j++)
                     {
                         str = str + (char)ReceiveData[j];
                         // The miss counter restarts whenever any byte arrives, so the loop ends
                         // only after 15 consecutive reads that return no data.
-                        meenie = 0;
+                        empty_reads = 0;
                     }
-                    meenie++;
+                    empty_reads++;
                 }
             }
             catch { }
@@ -477,7 +477,7 @@ namespace usb_api
                     System.Windows.Forms.MessageBox.Show("Error accessing supporting files\nPlease ensure you have Read/Write access");
                     // A missing resource also ends up here, because the null stream causes a
                     // NullReferenceException, which is a SystemException.
-                    duplicate_found = 1;
+                    dll_extract_failed = 1;
                 }
             }
         }
