@@ -320,7 +320,7 @@ namespace WindowsApplication3
                         {
                             line = line + Convert.ToString(dataGridView1.Rows[i1].Cells[i2].Value) + ",";
                         }
-                        // A row with both cells empty gives ",", only 2 characters, so it ends the
+                        // A row with both cells empty gives ",,", only 2 characters, so it ends the
                         // file and later rows are not saved. One filled cell gives 10 characters
                         // and is kept.
                         if (line.Length < 10) break;

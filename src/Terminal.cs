@@ -63,8 +63,8 @@ namespace WindowsApplication3
         }
 
         /// <summary>
-        /// Sends the typed line on the chosen link (Send or Enter; public so a test can call it on
-        /// a terminal that is not shown). A failure is shown in the output box.
+        /// Sends the typed line on the chosen link (Send or Enter). A failure is shown in the
+        /// output box.
         /// </summary>
         public void Send_button_Click(object sender, EventArgs e)
         {

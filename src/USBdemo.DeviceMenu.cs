@@ -496,8 +496,8 @@ namespace WindowsApplication3
                             RW_port.Visible = false;
                             label2.Visible = RW_port.Visible;
                             // The saved "Device" codes used in this file are 0 = 720 USB, 1 = 720
-                            // RS232, 3 = 730 RS232, 4 = 730 TCP port 1, 6 = 730 UDP port 3, and 7
-                            // = 703.
+                            // RS232, 2 = 730 USB, 3 = 730 RS232, 4 = 730 TCP port 1, 6 = 730 UDP
+                            // port 3, and 7 = 703.
                             Application.UserAppDataRegistry.SetValue("Device", 1);
                             timer1_Tick(null, null);
                         }
@@ -571,7 +571,7 @@ namespace WindowsApplication3
             this.TopMost = false;
             Activate();
             force_draw = true;
-            // time is set to 10 before the timer restarts, which the timer tick presumably reads.
+            // With time at 10, the next timer1 tick counts past 10 and forces a status redraw.
             time = 10;
             timer1.Enabled = true;
             return success;

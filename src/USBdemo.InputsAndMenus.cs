@@ -10,8 +10,8 @@ namespace WindowsApplication3
     {
 /// <summary>
 /// Derives the PI code shown in PI from the call sign typed in Call, recomputing on every key
-/// release. Input is matched case-sensitively and is never upper-cased, so lower-case letters reach
-/// the arithmetic or the table unchanged and usually end in "????".
+/// release. Input is matched case-sensitively; the Call box upper-cases typed letters, so
+/// lower-case letters arrive only when Text is set from code, and usually end in "????".
 /// </summary>
 private void Call_KeyUp(object sender, KeyEventArgs e)
 {

@@ -12,9 +12,9 @@ namespace WindowsApplication3
     public partial class USBdemo : Form
     {
         /// <summary>
-        /// Loads a settings text read from the device into the form, one "KEY=value" line at a
-        /// time. A null input changes nothing. Keys that match no case, and values that fail their
-        /// checks, are skipped and leave the form's current value in place.
+        /// Loads a settings text, read from the device or from a file, into the form, one
+        /// "KEY=value" line at a time. A null input changes nothing. Keys that match no case, and
+        /// values that fail their checks, are skipped and leave the form's current value in place.
         /// </summary>
         private void Set_data(string input_string)
         {

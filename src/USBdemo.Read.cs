@@ -51,7 +51,7 @@ namespace WindowsApplication3
                     // The 703 block is one flat record read by a running index j, so the order of
                     // the reads below must match the record layout exactly (the order WRITE
                     // stores it in); inserting or skipping a j++ shifts every later field.
-                    usb_int.Add(0, 0, 35); //fill byte array "stuff" with the 34 bytes from the unit
+                    usb_int.Add(0, 0, 35); //fill byte array "stuff" with the 35 bytes from the unit
                     //fill all the form's fields with the received data:
                     j = 0;
                     // A stored parse value of 8 is shown as list entry 2; any other value is used
@@ -353,8 +353,8 @@ namespace WindowsApplication3
                     // The bar's Maximum is set to 60 for network reads and is not reset here, so
                     // later reads also use this scale.
                     this.toolStripProgressBar1.Maximum = 60;
-                    // Each early return re-enables the timers and buttons but never clears busy,
-                    // and a later click then returns at the busy check.
+                    // Each early return re-enables the timers and buttons but does not clear busy;
+                    // the next timer1 tick clears it.
                     if (this.IP_readwrite.Text.Length < 3)
                     {
                         System.Windows.Forms.MessageBox.Show("Please enter an IP address in the Read/Write IP Field.");
@@ -904,7 +904,7 @@ namespace WindowsApplication3
                 toolStripStatusLabel1.Text = "Transfer Complete";
             }
             // The pause lets trailing bytes arrive before the timers resume polling.
-            Thread.Sleep(500);//just enough to let the last data to come through then end the program
+            Thread.Sleep(500);//just enough to let the last data come through
             timer1.Enabled = true; //re-enable auto read timer1
             onair_timer.Enabled = true;
             Send_button.Enabled = true;

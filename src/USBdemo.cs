@@ -739,8 +739,8 @@ namespace WindowsApplication3
             }
             else		//I never launched before set defaults
             {
-                // First launch: the same factory defaults as the failure path, plus a zero delay.
-                // The two lists must be kept in step.
+                // First launch: the failure path's defaults, less the IP, port, UECP and debug
+                // menu settings, which it leaves as they are, plus a zero delay.
                 ODA1 = "000,1,000000000000";
                 ODA2 = "000,1,000000000000";
                 oneway_link = false;
