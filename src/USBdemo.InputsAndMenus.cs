@@ -1066,7 +1066,6 @@ private void Call_KeyUp(object sender, KeyEventArgs e)
                                file1.WriteLine(command_line);
                            }
                         }
-                        file1.Close();
                     }
                 }
             }
