@@ -37,8 +37,12 @@ namespace WindowsApplication3.Tests
         /// </summary>
         static USBdemo Start(string menu, int model)
         {
-            USBdemo form = App.StartUsb(menu, model);
+            // Read on Startup goes off before the menu call and the status wait: each status
+            // tick counts Booting down, and a slow USB probe let the question come first.
+            USBdemo form = App.Start();
             Get<ToolStripMenuItem>(form, "readOnStartToolStripMenuItem").Checked = false;
+            Reach.Call(form, menu);
+            Ui.Until(() => App.Status(form) == "USB Connected - " + model);
             return form;
         }
 
